@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace LanveRen.Tests
+{
+	/// <summary>
+	/// The program's surroundings for a test: its working folder (icons and log folders) and the
+	/// sample INI at the place MAIN_DATA reads it from (under MONO_IOMAP=all, /lanveren.ini).
+	/// </summary>
+	public static class Program
+	{
+		public static readonly string Root = FindRoot();
+		public static readonly string IniPath = "/lanveren.ini";
+
+		static string FindRoot()
+		{
+			string d = AppDomain.CurrentDomain.BaseDirectory;
+			while (!File.Exists(Path.Combine(d, "LanveRen.sln"))) d = Path.GetDirectoryName(d);
+			return d;
+		}
+
+		/// <summary>A fresh working folder and the sample INI with the given changes.</summary>
+		public static void Prepare(params string[] settings)
+		{
+			string work = Path.Combine(Path.GetTempPath(), "lanveren-tests");
+			foreach (string dir in new[] { "_log", "_error_log", "_pic", "_opis", "_downloads" })
+				Directory.CreateDirectory(Path.Combine(work, dir));
+			foreach (string ico in new[] { "xac.ico", "xbc.ico" })
+				File.Copy(Path.Combine(Root, "src", ico), Path.Combine(work, ico), true);
+			Environment.CurrentDirectory = work;
+			File.Copy(Path.Combine(Root, "stubs", "lanveren.ini"), IniPath, true);
+			Ini.IniFile ini = new Ini.IniFile(IniPath);
+			for (int i = 0; i + 1 < settings.Length; i += 2)
+				ini.IniWriteValue("setup", settings[i], settings[i + 1]);
+		}
+
+		/// <summary>The main window as Main makes it, with the settings of the INI loaded.</summary>
+		public static MainForm Window(params string[] settings)
+		{
+			Prepare(settings);
+			if (MainForm.TheMainForm != null) MainForm.TheMainForm.Dispose();
+			MainForm form = new MainForm();
+			new RELOAD_ALL().RELOAD();
+			return form;
+		}
+	}
+}
