@@ -290,7 +290,7 @@ namespace LanveRen
 
 		#region Synchronizacja
 
-		void timer_tick(object sender, EventArgs e)
+		internal void timer_tick(object sender, EventArgs e)
 		{
 			if (sync_running)
 			{

@@ -71,6 +71,7 @@ namespace LanveRen
 
 		public void CONNECT_TO_ELRELOR()
 		{
+			get_updater_version();
 		}
 
 		public void SEND_AND_LOAD(string command, string data_in)

@@ -64,6 +64,10 @@ namespace LanveRen
                         }
                     }
             }
+            else
+            {
+                INI_PLATFORM = os.VersionString;
+            }
 
             return INI_PLATFORM;
         }

@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Text;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -35,6 +38,26 @@ namespace LanveRen.Tests
 			Ini.IniFile ini = new Ini.IniFile(IniPath);
 			for (int i = 0; i + 1 < settings.Length; i += 2)
 				ini.IniWriteValue("setup", settings[i], settings[i + 1]);
+		}
+
+		/// <summary>A buyer's request to the shop stand-in (POST with a JSON body); gives its answer.</summary>
+		public static string Shop(string path, string json = "")
+		{
+			using (WebClient web = new WebClient())
+			{
+				web.Encoding = Encoding.UTF8;
+				return web.UploadString("http://127.0.0.1" + path, json);
+			}
+		}
+
+		/// <summary>What the shop stand-in holds.</summary>
+		public static JObject ShopState()
+		{
+			using (WebClient web = new WebClient())
+			{
+				web.Encoding = Encoding.UTF8;
+				return JObject.Parse(web.DownloadString("http://127.0.0.1/state"));
+			}
 		}
 
 		/// <summary>The main window as Main makes it, with the settings of the INI loaded.</summary>
