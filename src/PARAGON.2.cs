@@ -174,10 +174,10 @@ namespace LanveRen {
 							// Net, VAT and gross are sums of goods and services. Example: goods
 							// 100.00/23.00/123.00 plus services 10.00/2.30/12.30 gives
 							// 110.00/25.30/135.30.
-							dbase_values = "" + doc_KwReszta + "," + famDok_Dokument + "," +
+							dbase_values = "" + CAST(doc_KwReszta) + "," + famDok_Dokument + "," +
 														typ_dok + "," + doc_Podtyp + "," + wm + "," + dok_nr1 + ",'" + dok_Nazwa1 + "','" + dok_MagName + "','" + doc_ClDate0 + " 00:00:00','" + doc_ClDate0 + " 00:00:00','" + doc_ClDate0 + " 00:00:00','" + dok_Uzytkownik + "'," + dok_Wystawil_ok + "," +
-														doc_CenyPoziom + "," + doc_CenyTyp + "," + doc_CenyKurs + "," + doc_CenyNarzut + "," + doc_RabatProc + "," + dok_WartUsNetto + "," + dok_WartUsBrutto + "," + dok_WartTwNetto + "," + dok_WartTwBrutto + "," +
-														dok_WartOpZwr + "," + dok_WartOpWyd + "," + dok_WartMag_towarow + "," + dok_WartMagP + "," + dok_WartMagR + "," + (dok_WartTwNetto + dok_WartUsNetto) + "," + (podatek_towarow + podatek_uslug) + "," + (dok_WartTwBrutto + dok_WartUsBrutto) + "," + dok_KwWartosc + "," + dok_KwGotowka +
+														doc_CenyPoziom + "," + doc_CenyTyp + "," + doc_CenyKurs + "," + doc_CenyNarzut + "," + doc_RabatProc + "," + CAST(dok_WartUsNetto) + "," + CAST(dok_WartUsBrutto) + "," + CAST(dok_WartTwNetto) + "," + CAST(dok_WartTwBrutto) + "," +
+														dok_WartOpZwr + "," + dok_WartOpWyd + "," + CAST(dok_WartMag_towarow) + "," + CAST(dok_WartMagP) + "," + CAST(dok_WartMagR) + "," + CAST(dok_WartTwNetto + dok_WartUsNetto) + "," + CAST(podatek_towarow + podatek_uslug) + "," + CAST(dok_WartTwBrutto + dok_WartUsBrutto) + "," + CAST(dok_KwWartosc) + "," + CAST(dok_KwGotowka) +
 														"," + "'" + dok_Waluta + "'," + doc_WalutaKurs + "," + dok_KatId + ",'" + doc_Tytul + "'," + doc_Status +
 														"," + doc_StatusKsieg + "," + doc_StatusFiskal + "," + doc_JestRuchMag + "," + doc_JestZmianaDatyDokKas + "," + doc_JestVatAuto +
 														"," + doc_Algorytm + "," + dok_RodzajOperacjiVat + "," + dok_StatusEx + "," + doc_WalutaLiczbaJednostek + "," + doc_WalutaRodzajKursu +
@@ -202,11 +202,11 @@ namespace LanveRen {
 							dbase_values = "" +
 															doc_Rozliczony2 + "," +
 															doc_KwKarta + "," +
-															doc_KwDoZaplaty + "," +
+															CAST(doc_KwDoZaplaty) + "," +
 															doc_KontrId + "," + doc_OdbiorcaId2 + "," + doc_OdbiorcaId + "," + doc_OdbiorcaAdreshId + "," +
 															famDok_Dokument + "," + typ_dok + "," + doc_Podtyp + "," + wm + "," + dok_nr1 + ",'" + dok_Nazwa1 + "','" + dok_MagName + "','" + doc_ClDate0 + " 00:00:00','" + doc_ClDate0 + " 00:00:00','" + doc_ClDate0 + " 00:00:00','" + dok_Uzytkownik + "'," + dok_Wystawil_ok + "," +
-															doc_CenyPoziom + "," + doc_CenyTyp + "," + doc_CenyKurs + "," + doc_CenyNarzut + "," + doc_RabatProc + "," + dok_WartUsNetto + "," + dok_WartUsBrutto + "," + dok_WartTwNetto + "," + dok_WartTwBrutto + "," +
-															dok_WartOpZwr + "," + dok_WartOpWyd + "," + dok_WartMag_towarow + "," + dok_WartMagP + "," + dok_WartMagR + "," + (dok_WartTwNetto + dok_WartUsNetto) + "," + (podatek_towarow + podatek_uslug) + "," + (dok_WartTwBrutto + dok_WartUsBrutto) + "," + dok_KwWartosc + "," + dok_KwGotowka +
+															doc_CenyPoziom + "," + doc_CenyTyp + "," + doc_CenyKurs + "," + doc_CenyNarzut + "," + doc_RabatProc + "," + CAST(dok_WartUsNetto) + "," + CAST(dok_WartUsBrutto) + "," + CAST(dok_WartTwNetto) + "," + CAST(dok_WartTwBrutto) + "," +
+															dok_WartOpZwr + "," + dok_WartOpWyd + "," + CAST(dok_WartMag_towarow) + "," + CAST(dok_WartMagP) + "," + CAST(dok_WartMagR) + "," + CAST(dok_WartTwNetto + dok_WartUsNetto) + "," + CAST(podatek_towarow + podatek_uslug) + "," + CAST(dok_WartTwBrutto + dok_WartUsBrutto) + "," + CAST(dok_KwWartosc) + "," + CAST(dok_KwGotowka) +
 															"," + "'" + dok_Waluta + "'," + doc_WalutaKurs + "," + dok_KatId + ",'" + doc_Tytul + "'," + doc_Status +
 															"," + doc_StatusKsieg + "," + doc_StatusFiskal + "," + doc_JestRuchMag + "," + doc_JestZmianaDatyDokKas + "," + doc_JestVatAuto +
 															"," + doc_Algorytm + "," + dok_RodzajOperacjiVat + "," + dok_StatusEx + "," + doc_WalutaLiczbaJednostek + "," + doc_WalutaRodzajKursu +
@@ -241,10 +241,10 @@ namespace LanveRen {
 
 							// The extra last value is the issue date, written for
 							// dok_DataZakonczenia.
-							dbase_values = "" + doc_KwReszta + "," + famDok_Dokument + "," +
+							dbase_values = "" + CAST(doc_KwReszta) + "," + famDok_Dokument + "," +
 														typ_dok + "," + doc_Podtyp + "," + wm + "," + dok_nr1 + ",'" + dok_Nazwa1 + "','" + dok_MagName + "','" + doc_ClDate0 + " 00:00:00','" + doc_ClDate0 + " 00:00:00','" + doc_ClDate0 + " 00:00:00','" + dok_Uzytkownik + "'," + dok_Wystawil_ok + "," +
-														doc_CenyPoziom + "," + doc_CenyTyp + "," + doc_CenyKurs + "," + doc_CenyNarzut + "," + doc_RabatProc + "," + dok_WartUsNetto + "," + dok_WartUsBrutto + "," + dok_WartTwNetto + "," + dok_WartTwBrutto + "," +
-														dok_WartOpZwr + "," + dok_WartOpWyd + "," + dok_WartMag_towarow + "," + dok_WartMagP + "," + dok_WartMagR + "," + (dok_WartTwNetto + dok_WartUsNetto) + "," + (podatek_towarow + podatek_uslug) + "," + (dok_WartTwBrutto + dok_WartUsBrutto) + "," + dok_KwWartosc + "," + dok_KwGotowka +
+														doc_CenyPoziom + "," + doc_CenyTyp + "," + doc_CenyKurs + "," + doc_CenyNarzut + "," + doc_RabatProc + "," + CAST(dok_WartUsNetto) + "," + CAST(dok_WartUsBrutto) + "," + CAST(dok_WartTwNetto) + "," + CAST(dok_WartTwBrutto) + "," +
+														dok_WartOpZwr + "," + dok_WartOpWyd + "," + CAST(dok_WartMag_towarow) + "," + CAST(dok_WartMagP) + "," + CAST(dok_WartMagR) + "," + CAST(dok_WartTwNetto + dok_WartUsNetto) + "," + CAST(podatek_towarow + podatek_uslug) + "," + CAST(dok_WartTwBrutto + dok_WartUsBrutto) + "," + CAST(dok_KwWartosc) + "," + CAST(dok_KwGotowka) +
 														"," + "'" + dok_Waluta + "'," + doc_WalutaKurs + "," + dok_KatId + ",'" + doc_Tytul + "'," + doc_Status +
 														"," + doc_StatusKsieg + "," + doc_StatusFiskal + "," + doc_JestRuchMag + "," + doc_JestZmianaDatyDokKas + "," + doc_JestVatAuto +
 														"," + doc_Algorytm + "," + dok_RodzajOperacjiVat + "," + dok_StatusEx + "," + doc_WalutaLiczbaJednostek + "," + doc_WalutaRodzajKursu +
@@ -265,11 +265,11 @@ namespace LanveRen {
 							dbase_values = "" +
 															doc_Rozliczony2 + "," +
 															doc_KwKarta + "," +
-															doc_KwDoZaplaty + "," +
+															CAST(doc_KwDoZaplaty) + "," +
 															doc_KontrId + "," + doc_OdbiorcaId2 + "," + doc_OdbiorcaId + "," + doc_OdbiorcaAdreshId + "," +
 															famDok_Dokument + "," + typ_dok + "," + doc_Podtyp + "," + wm + "," + dok_nr1 + ",'" + dok_Nazwa1 + "','" + dok_MagName + "','" + doc_ClDate0 + " 00:00:00','" + doc_ClDate0 + " 00:00:00','" + doc_ClDate0 + " 00:00:00','" + dok_Uzytkownik + "'," + dok_Wystawil_ok + "," +
-															doc_CenyPoziom + "," + doc_CenyTyp + "," + doc_CenyKurs + "," + doc_CenyNarzut + "," + doc_RabatProc + "," + dok_WartUsNetto + "," + dok_WartUsBrutto + "," + dok_WartTwNetto + "," + dok_WartTwBrutto + "," +
-															dok_WartOpZwr + "," + dok_WartOpWyd + "," + dok_WartMag_towarow + "," + dok_WartMagP + "," + dok_WartMagR + "," + (dok_WartTwNetto + dok_WartUsNetto) + "," + (podatek_towarow + podatek_uslug) + "," + (dok_WartTwBrutto + dok_WartUsBrutto) + "," + dok_KwWartosc + "," + dok_KwGotowka +
+															doc_CenyPoziom + "," + doc_CenyTyp + "," + doc_CenyKurs + "," + doc_CenyNarzut + "," + doc_RabatProc + "," + CAST(dok_WartUsNetto) + "," + CAST(dok_WartUsBrutto) + "," + CAST(dok_WartTwNetto) + "," + CAST(dok_WartTwBrutto) + "," +
+															dok_WartOpZwr + "," + dok_WartOpWyd + "," + CAST(dok_WartMag_towarow) + "," + CAST(dok_WartMagP) + "," + CAST(dok_WartMagR) + "," + CAST(dok_WartTwNetto + dok_WartUsNetto) + "," + CAST(podatek_towarow + podatek_uslug) + "," + CAST(dok_WartTwBrutto + dok_WartUsBrutto) + "," + CAST(dok_KwWartosc) + "," + CAST(dok_KwGotowka) +
 															"," + "'" + dok_Waluta + "'," + doc_WalutaKurs + "," + dok_KatId + ",'" + doc_Tytul + "'," + doc_Status +
 															"," + doc_StatusKsieg + "," + doc_StatusFiskal + "," + doc_JestRuchMag + "," + doc_JestZmianaDatyDokKas + "," + doc_JestVatAuto +
 															"," + doc_Algorytm + "," + dok_RodzajOperacjiVat + "," + dok_StatusEx + "," + doc_WalutaLiczbaJednostek + "," + doc_WalutaRodzajKursu +

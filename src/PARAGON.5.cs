@@ -84,10 +84,10 @@ namespace LanveRen
                         "nzf_DlaNieznany,nzf_TypPrzelewu";
                     query2 =
                         "" + nzf_id + ",'" + t + " 00:00:00','" + t + " 00:00:00'," +
-                        nzf_IdAutoPlatnosci + "," + nzf_WartoscPierwotna + "," + nzf_WartoscPierwotnaWaluta + "," +
-                        nzf_Wartosc + "," + nzf_WartoscWaluta + "," + nzf_Splata + "," + nzf_SplataWaluta + ",'" +
-                        nzf_IdWaluty + "'," + nzf_Kurs + "," + nzf_RodzajKursu + "," + nzf_TypOdsetek + "," +
-                        nzf_StopaOdsetek + ",'" + t + " 00:00:00'," + nzf_IdDokumentAuto + "," + nzf_TypObiektu + "," +
+                        nzf_IdAutoPlatnosci + "," + CAST(nzf_WartoscPierwotna) + "," + CAST(nzf_WartoscPierwotnaWaluta) + "," +
+                        CAST(nzf_Wartosc) + "," + CAST(nzf_WartoscWaluta) + "," + CAST(nzf_Splata) + "," + CAST(nzf_SplataWaluta) + ",'" +
+                        nzf_IdWaluty + "'," + CAST(nzf_Kurs) + "," + CAST(nzf_RodzajKursu) + "," + nzf_TypOdsetek + "," +
+                        CAST(nzf_StopaOdsetek) + ",'" + t + " 00:00:00'," + nzf_IdDokumentAuto + "," + nzf_TypObiektu + "," +
                         nzf_Status + "," + nzf_IdWystawil + "," + nzf_Podtyp + "," + nzf_Zrodlo + "," + nzf_Program + ",'" +
                             nzf_NumerPelny + "'," + nzf_Import + "," + nzf_DlaNieznany + ",'" + nzf_TypPrzelewu + "'";
                     break;
@@ -105,11 +105,11 @@ namespace LanveRen
                     query2 =
                         "" + nzf_IdAdresu + "," + nzf_IdHistoriiAdresu + "," +
                         nzf_IdObiektu + "," + nzf_id + ",'" + t + " 00:00:00'," +
-                        "'" + t + " 00:00:00'," + nzf_IdAutoPlatnosci + "," + nzf_WartoscPierwotna + "," +
-                        nzf_WartoscPierwotnaWaluta + "," + nzf_Wartosc + "," +
-                        nzf_WartoscWaluta + "," + nzf_Splata + "," + nzf_SplataWaluta + "," +
-                        "'" + nzf_IdWaluty + "'," + nzf_Kurs + "," + nzf_RodzajKursu + "," + nzf_TypOdsetek + "," +
-                        nzf_StopaOdsetek + ",'" + t + " 00:00:00',"
+                        "'" + t + " 00:00:00'," + nzf_IdAutoPlatnosci + "," + CAST(nzf_WartoscPierwotna) + "," +
+                        CAST(nzf_WartoscPierwotnaWaluta) + "," + CAST(nzf_Wartosc) + "," +
+                        CAST(nzf_WartoscWaluta) + "," + CAST(nzf_Splata) + "," + CAST(nzf_SplataWaluta) + "," +
+                        "'" + nzf_IdWaluty + "'," + CAST(nzf_Kurs) + "," + CAST(nzf_RodzajKursu) + "," + nzf_TypOdsetek + "," +
+                        CAST(nzf_StopaOdsetek) + ",'" + t + " 00:00:00',"
                         + nzf_IdDokumentAuto + "," + nzf_TypObiektu + "," + nzf_Status + "," + nzf_IdWystawil + "," + nzf_Podtyp + ","
                         + nzf_Zrodlo + "," + nzf_Program + ",'" + nzf_NumerPelny + "'," + nzf_Import + "," +
                         nzf_DlaNieznany + ",'" + nzf_TypPrzelewu + "'";
@@ -165,67 +165,67 @@ namespace LanveRen
                     query1 =
                         "nzs_Id,nzs_IdSplaty,nzs_IdDlugu,nzs_WartoscWaluta,nzs_IdWaluty,nzs_Data,nzs_Typ,nzs_Auto,nzs_WartoscWalutaDlugu,nzs_IdWalutyDlugu";
                     query2 =
-                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + wartosc + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Auto + "," + nzs_Typ + "," + wartosc + ",'PLN'";
+                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + CAST(wartosc) + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Typ + "," + nzs_Auto + "," + CAST(wartosc) + ",'PLN'";
                     break;
                 case "1.28":
                     query1 =
                         "nzs_Id,nzs_IdSplaty,nzs_IdDlugu,nzs_WartoscWaluta,nzs_IdWaluty,nzs_Data,nzs_Typ,nzs_Auto,nzs_WartoscWalutaDlugu,nzs_IdWalutyDlugu";
                     query2 =
-                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + wartosc + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Auto + "," + nzs_Typ + "," + wartosc + ",'PLN'";
+                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + CAST(wartosc) + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Typ + "," + nzs_Auto + "," + CAST(wartosc) + ",'PLN'";
                     break;
                 case "1.29":
                     query1 =
                         "nzs_Id,nzs_IdSplaty,nzs_IdDlugu,nzs_WartoscWaluta,nzs_IdWaluty,nzs_Data,nzs_Typ,nzs_Auto,nzs_WartoscWalutaDlugu,nzs_IdWalutyDlugu";
                     query2 =
-                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + wartosc + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Auto + "," + nzs_Typ + "," + wartosc + ",'PLN'";
+                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + CAST(wartosc) + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Typ + "," + nzs_Auto + "," + CAST(wartosc) + ",'PLN'";
                     break;
                 case "1.30":
                     query1 =
                         "nzs_Id,nzs_IdSplaty,nzs_IdDlugu,nzs_WartoscWaluta,nzs_IdWaluty,nzs_Data,nzs_Typ,nzs_Auto,nzs_WartoscWalutaDlugu,nzs_IdWalutyDlugu";
                     query2 =
-                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + wartosc + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Auto + "," + nzs_Typ + "," + wartosc + ",'PLN'";
+                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + CAST(wartosc) + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Typ + "," + nzs_Auto + "," + CAST(wartosc) + ",'PLN'";
                     break;
                 case "1.31":
                     query1 =
                         "nzs_Id,nzs_IdSplaty,nzs_IdDlugu,nzs_WartoscWaluta,nzs_IdWaluty,nzs_Data,nzs_Typ,nzs_Auto,nzs_WartoscWalutaDlugu,nzs_IdWalutyDlugu";
                     query2 =
-                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + wartosc + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Auto + "," + nzs_Typ + "," + wartosc + ",'PLN'";
+                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + CAST(wartosc) + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Typ + "," + nzs_Auto + "," + CAST(wartosc) + ",'PLN'";
                     break;
                 case "1.32":
                     query1 =
                         "nzs_Id,nzs_IdSplaty,nzs_IdDlugu,nzs_WartoscWaluta,nzs_IdWaluty,nzs_Data,nzs_Typ,nzs_Auto,nzs_WartoscWalutaDlugu,nzs_IdWalutyDlugu";
                     query2 =
-                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + wartosc + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Auto + "," + nzs_Typ + "," + wartosc + ",'PLN'";
+                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + CAST(wartosc) + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Typ + "," + nzs_Auto + "," + CAST(wartosc) + ",'PLN'";
                     break;
                 case "1.33":
                     query1 =
                         "nzs_Id,nzs_IdSplaty,nzs_IdDlugu,nzs_WartoscWaluta,nzs_IdWaluty,nzs_Data,nzs_Typ,nzs_Auto,nzs_WartoscWalutaDlugu,nzs_IdWalutyDlugu";
                     query2 =
-                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + wartosc + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Auto + "," + nzs_Typ + "," + wartosc + ",'PLN'";
+                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + CAST(wartosc) + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Typ + "," + nzs_Auto + "," + CAST(wartosc) + ",'PLN'";
                     break;
                 case "1.34":
                     query1 =
                         "nzs_Id,nzs_IdSplaty,nzs_IdDlugu,nzs_WartoscWaluta,nzs_IdWaluty,nzs_Data,nzs_Typ,nzs_Auto,nzs_WartoscWalutaDlugu,nzs_IdWalutyDlugu";
                     query2 =
-                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + wartosc + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Auto + "," + nzs_Typ + "," + wartosc + ",'PLN'";
+                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + CAST(wartosc) + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Typ + "," + nzs_Auto + "," + CAST(wartosc) + ",'PLN'";
                     break;
                 case "1.35":
                     query1 =
                         "nzs_Id,nzs_IdSplaty,nzs_IdDlugu,nzs_WartoscWaluta,nzs_IdWaluty,nzs_Data,nzs_Typ,nzs_Auto,nzs_WartoscWalutaDlugu,nzs_IdWalutyDlugu";
                     query2 =
-                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + wartosc + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Auto + "," + nzs_Typ + "," + wartosc + ",'PLN'";
+                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + CAST(wartosc) + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Typ + "," + nzs_Auto + "," + CAST(wartosc) + ",'PLN'";
                     break;
                 case "1.36":
                     query1 =
                         "nzs_Id,nzs_IdSplaty,nzs_IdDlugu,nzs_WartoscWaluta,nzs_IdWaluty,nzs_Data,nzs_Typ,nzs_Auto,nzs_WartoscWalutaDlugu,nzs_IdWalutyDlugu";
                     query2 =
-                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + wartosc + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Auto + "," + nzs_Typ + "," + wartosc + ",'PLN'";
+                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + CAST(wartosc) + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Typ + "," + nzs_Auto + "," + CAST(wartosc) + ",'PLN'";
                     break;
                 default:
                     query1 =
                         "nzs_Id,nzs_IdSplaty,nzs_IdDlugu,nzs_WartoscWaluta,nzs_IdWaluty,nzs_Data,nzs_Typ,nzs_Auto";
                     query2 =
-                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + wartosc + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Auto + "," + nzs_Typ;
+                        "" + nzs_Id + "," + nzs_IdSplaty + "," + nzs_IdDlugu + "," + CAST(wartosc) + ",'" + nzs_IdWaluty + "','" + t + " 00:00:00'," + nzs_Typ + "," + nzs_Auto;
                     break;
             }
             if (insert == 1)
@@ -366,8 +366,8 @@ namespace LanveRen
                 "ob_Id,ob_Znak,ob_DokHanId,ob_DokMagId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                 query2 =
                     "" + ob_Id + "," + ob_Znak + "," + ob_DokHanId + "," + ob_DokMagId + "," + ob_TowId + "," + ob_TowRodzaj + "," + ob_DokHanLp + ","
-                    + ob_DokMagLp + "," + ob_Ilosc + "," + ob_IloscMag + ",'" + ob_jm + "'," + ob_CenaMag + "," + ob_CenaWaluta + "," + ob_CenaNetto
-                    + "," + ob_CenaBrutto + "," + ob_Rabat + "," + ob_WartMag + "," + ob_WartNetto + "," + ob_WartVat + "," + ob_WartBrutto + ","
+                    + ob_DokMagLp + "," + CAST(ob_Ilosc) + "," + CAST(ob_IloscMag) + ",'" + ob_jm + "'," + CAST(ob_CenaMag) + "," + CAST(ob_CenaWaluta) + "," + CAST(ob_CenaNetto)
+                    + "," + CAST(ob_CenaBrutto) + "," + CAST(ob_Rabat) + "," + CAST(ob_WartMag) + "," + CAST(ob_WartNetto) + "," + CAST(ob_WartVat) + "," + CAST(ob_WartBrutto) + ","
                     + ob_VatId + "," + ob_VatProc + "," + ob_MagId;
             }
             else
@@ -376,8 +376,8 @@ namespace LanveRen
                 "ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                 query2 =
                     "" + ob_Id + "," + ob_Znak + "," + ob_DokHanId + "," + ob_TowId + "," + ob_TowRodzaj + "," + ob_DokHanLp + ","
-                    + ob_DokMagLp + "," + ob_Ilosc + "," + ob_IloscMag + ",'" + ob_jm + "'," + ob_CenaMag + "," + ob_CenaWaluta + "," + ob_CenaNetto
-                    + "," + ob_CenaBrutto + "," + ob_Rabat + "," + ob_WartMag + "," + ob_WartNetto + "," + ob_WartVat + "," + ob_WartBrutto + ","
+                    + ob_DokMagLp + "," + CAST(ob_Ilosc) + "," + CAST(ob_IloscMag) + ",'" + ob_jm + "'," + CAST(ob_CenaMag) + "," + CAST(ob_CenaWaluta) + "," + CAST(ob_CenaNetto)
+                    + "," + CAST(ob_CenaBrutto) + "," + CAST(ob_Rabat) + "," + CAST(ob_WartMag) + "," + CAST(ob_WartNetto) + "," + CAST(ob_WartVat) + "," + CAST(ob_WartBrutto) + ","
                     + ob_VatId + "," + ob_VatProc + "," + ob_MagId;
             }
             if (insert == 1)
@@ -463,7 +463,7 @@ namespace LanveRen
                     "mr_Id,mr_DoId,mr_SeriaId,mr_PozId,mr_TowId,mr_Data,mr_Ilosc,mr_Pozostalo,mr_Cena";
                 query2 =
                     "" + magid + "," + mr_DoId + "," + mr_SeriaId + "," + mr_PozId + "," + mr_TowId + ",'" + t + " 00:00:00','"
-                    + DoubleReplacer(mr_Ilosc) + "','" + DoubleReplacer(mr_Pozostalo) + "'," + mr_Cena + "";
+                    + DoubleReplacer(mr_Ilosc) + "','" + DoubleReplacer(mr_Pozostalo) + "'," + CAST(mr_Cena) + "";
                 if (insert == 1)
                 {
                     dbase.insert("dok_MagRuch", query1, query2);
@@ -499,13 +499,13 @@ namespace LanveRen
             // The current culture may write a decimal comma, which SQL would not accept; it is
             // replaced with a dot.
             String query1 = "st_Stan='" + st_Stan_zmienna.ToString().Replace(",", ".") + "'";
-            String query2 = "st_Towid=" + itemId + " and st_MagId=" + WM + "";
+            String query2 = "st_Towid=" + CAST(itemId) + " and st_MagId=" + WM + "";
             if (insert == 1)
             {
                 dbase.update("tw_Stan", query1, query2);
                 if (dbase.get_main_error() == 0)
                 {
-                    string log2 = "st_StanRez='" + st_Stan + "'|" + query2;
+                    string log2 = "st_Stan='" + st_Stan.Replace(",", ".") + "'|" + query2;
                     updated.Add("tw_Stan|" + log2);
                 }
             }
@@ -570,7 +570,7 @@ namespace LanveRen
         {
                 Int32 vt_Id = NID("dok_vat");
                  String query1 = "vt_Id,vt_DokId,vt_VatId,vt_VatProc,vt_WartNetto,vt_WartVat,vt_WartBrutto";
-                 String query2 = "" + vt_Id + "," + vt_DokId + "," + vt_VatId + "," + vt_VatProc + "," + vt_WartNetto + "," + vt_WartVat + "," + vt_WartBrutto + "";
+                 String query2 = "" + vt_Id + "," + vt_DokId + "," + vt_VatId + "," + CAST(vt_VatProc) + "," + CAST(vt_WartNetto) + "," + CAST(vt_WartVat) + "," + CAST(vt_WartBrutto) + "";
 
                 if (insert == 1)
                 {

@@ -171,7 +171,7 @@ namespace LanveRen
                 {
                     if (qty > 0)
                     {
-                        val = val + (cen * (qty));
+                        val = val + cen;
                         qty--;
 
                     }

@@ -50,6 +50,20 @@ namespace LanveRen.Tests
 			}
 		}
 
+		/// <summary>An order posted to the shop; gives its rand.</summary>
+		public static string Order(string lines, string header = "")
+		{
+			return Shop("/order", "{\"lines\":[" + lines + "]" + header + "}");
+		}
+
+		/// <summary>The order of the shop with the given rand.</summary>
+		public static JToken ShopOrder(string rand)
+		{
+			foreach (JToken o in ShopState()["orders"])
+				if ((string)o["rand"] == rand) return o;
+			return null;
+		}
+
 		/// <summary>What the shop stand-in holds.</summary>
 		public static JObject ShopState()
 		{
@@ -67,6 +81,9 @@ namespace LanveRen.Tests
 			if (MainForm.TheMainForm != null) MainForm.TheMainForm.Dispose();
 			MainForm form = new MainForm();
 			new RELOAD_ALL().RELOAD();
+			DBASE dbase = new DBASE();
+			dbase.CREATE_TRIGGER_TWTOWAR();
+			dbase.CREATE_TRIGGER_DOKPOZYCJA();
 			return form;
 		}
 	}

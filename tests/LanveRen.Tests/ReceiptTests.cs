@@ -1,0 +1,101 @@
+using System;
+using System.Globalization;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace LanveRen.Tests
+{
+	/// <summary>Shop orders into the ERP as receipts (rodzaj_dokumentu PA) through the sync tick.</summary>
+	public class ReceiptTests
+	{
+		static double Num(string v) { return double.Parse(v, new CultureInfo("pl-PL")); }
+
+		static double Stock(DBASE dbase, int itemId)
+		{
+			return Num(dbase.SO("st_Stan", "tw_Stan", "st_TowId=" + itemId + " and st_MagId=1"));
+		}
+
+		[Theory]
+		[InlineData(0)]
+		[InlineData(2)]
+		public void OrderBecomesReceiptWithItsIssueAndStockGoesDown(int customer)
+		{
+			MainForm form = Program.Window("rodzaj_dokumentu", "PA");
+			DBASE dbase = new DBASE();
+			dbase.update("tw_Stan", "st_Stan=st_Stan+3", "st_TowId=2 and st_MagId=1");
+			dbase.insert("dok_MagRuch", "mr_Id,mr_PozId,mr_MagId,mr_TowId,mr_Data,mr_Ilosc,mr_Pozostalo,mr_Cena,mr_DoId,mr_SeriaId", "900" + customer + ",900" + customer + ",1,2,'2026-03-01 00:00:00',3,3,250,0,0");
+			double chairs = Stock(dbase, 1), tables = Stock(dbase, 2);
+			string rand = Program.Order("{\"itemId\":1,\"qty\":2,\"price\":100},{\"itemId\":2,\"qty\":1,\"price\":400},{\"itemId\":4,\"qty\":1,\"price\":80}", ",\"erp_user\":" + customer);
+
+			form.timer_tick(null, EventArgs.Empty);
+
+			JToken order = Program.ShopOrder(rand);
+			Assert.Equal("realized", (string)order["state"]);
+			string name = (string)order["tran_name"];
+			Assert.StartsWith("PA ", name);
+			string[] receipt = dbase.SOA("dok_Id,dok_WartNetto,dok_WartVat,dok_WartBrutto,dok_PlatnikId", "dok__Dokument", "dok_NrPelny='" + name + "' and dok_Typ=21");
+			Assert.Equal(680, Num(receipt[1]), 2);
+			Assert.Equal(680 * 0.23, Num(receipt[2]), 2);
+			Assert.Equal(Num(receipt[1]) + Num(receipt[2]), Num(receipt[3]), 2);
+			Assert.Equal(customer, int.Parse("0" + receipt[4]));
+			Assert.Equal(3, dbase.NUM("dok_Pozycja where ob_DokHanId=" + receipt[0]));
+			Assert.Equal(1, dbase.NUM("dok__Dokument where dok_Typ=11 and dok_DoDokId=" + receipt[0]));
+			Assert.Equal(1, dbase.NUM("dok_vat where vt_DokId=" + receipt[0]));
+			Assert.Equal(chairs - 2, Stock(dbase, 1));
+			Assert.Equal(tables - 1, Stock(dbase, 2));
+			foreach (JToken line in order["lines"]) Assert.NotNull(line["dok_poz"]);
+		}
+
+		[Fact]
+		public void OrderForMoreThanTheStockIsLockedAndWritesNothing()
+		{
+			MainForm form = Program.Window("rodzaj_dokumentu", "PA");
+			DBASE dbase = new DBASE();
+			int documents = dbase.NUM("dok__Dokument");
+			string rand = Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100},{\"itemId\":3,\"qty\":50,\"price\":50}");
+
+			form.timer_tick(null, EventArgs.Empty);
+
+			Assert.Equal("locked", (string)Program.ShopOrder(rand)["state"]);
+			Assert.Equal(documents, dbase.NUM("dok__Dokument"));
+		}
+
+		[Fact]
+		public void OrderOfAnItemTheErpDoesNotHaveWritesNothing()
+		{
+			MainForm form = Program.Window("rodzaj_dokumentu", "PA");
+			DBASE dbase = new DBASE();
+			int documents = dbase.NUM("dok__Dokument");
+			string rand = Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100},{\"itemId\":777,\"qty\":1,\"price\":50}");
+
+			form.timer_tick(null, EventArgs.Empty);
+
+			Assert.Equal(documents, dbase.NUM("dok__Dokument"));
+			Assert.Equal(0, dbase.NUM("dok_Pozycja where ob_TowId=777"));
+		}
+	
+		[Fact]
+		public void FailureInTheMiddleRollsTheWrittenRowsBack()
+		{
+			MainForm form = Program.Window("rodzaj_dokumentu", "PA");
+			DBASE dbase = new DBASE();
+			int documents = dbase.NUM("dok__Dokument"), positions = dbase.NUM("dok_Pozycja");
+			double chairs = Stock(dbase, 1);
+			string rand = Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100}");
+			dbase.EXECUTE_UPDATE("ALTER TABLE dok_vat RENAME TO dok_vat_off", "dok_vat");
+			try
+			{
+				form.timer_tick(null, EventArgs.Empty);
+			}
+			finally
+			{
+				dbase.EXECUTE_UPDATE("ALTER TABLE dok_vat_off RENAME TO dok_vat", "dok_vat");
+			}
+
+			Assert.Equal("error", (string)Program.ShopOrder(rand)["state"]);
+			Assert.Equal(documents, dbase.NUM("dok__Dokument"));
+			Assert.Equal(positions, dbase.NUM("dok_Pozycja"));
+			Assert.Equal(chairs, Stock(dbase, 1));
+		}
+	}
+}
