@@ -171,7 +171,7 @@ namespace LanveRen
                         dok_CenyIdBanku + "," +
                         dok_WalutaIdBanku + "," +
                         "'" + dzis + " 00:00:00'," +
-                        dok_WartUslugDystrybucyjnych + "," +
+                        CAST(dok_WartUslugDystrybucyjnych) + "," +
                         "'" + dzis + " 00:00:00'," +
                         dok_Rozliczony + "," +
                         CAST(dok_RabatProc) + "," +
@@ -245,7 +245,7 @@ namespace LanveRen
                         dok_CenyIdBanku + "," +
                         dok_WalutaIdBanku + "," +
                         "'" + dzis + " 00:00:00'," +
-                        dok_WartUslugDystrybucyjnych + "," +
+                        CAST(dok_WartUslugDystrybucyjnych) + "," +
                         "'" + dzis + " 00:00:00'," +
                         dok_Rozliczony + "," +
                         CAST(dok_RabatProc) + "," +
@@ -318,7 +318,7 @@ namespace LanveRen
                         dok_CenyIdBanku + "," +
                         dok_WalutaIdBanku + "," +
                         "'" + dzis + " 00:00:00'," +
-                        dok_WartUslugDystrybucyjnych + "," +
+                        CAST(dok_WartUslugDystrybucyjnych) + "," +
                         "'" + dzis + " 00:00:00'," +
                         dok_Rozliczony + "," +
                         CAST(dok_RabatProc) + "," +
@@ -391,7 +391,7 @@ namespace LanveRen
                         dok_CenyIdBanku + "," +
                         dok_WalutaIdBanku + "," +
                         "'" + dzis + " 00:00:00'," +
-                        dok_WartUslugDystrybucyjnych + "," +
+                        CAST(dok_WartUslugDystrybucyjnych) + "," +
                         "'" + dzis + " 00:00:00'," +
                         dok_Rozliczony + "," +
                         CAST(dok_RabatProc) + "," +
@@ -479,7 +479,7 @@ namespace LanveRen
                         dok_CenyIdBanku + "," +
                         dok_WalutaIdBanku + "," +
                         "'" + dzis + " 00:00:00'," +
-                        dok_WartUslugDystrybucyjnych + "," +
+                        CAST(dok_WartUslugDystrybucyjnych) + "," +
                         "'" + dzis + " 00:00:00'," +
                         dok_Rozliczony + "," +
                         CAST(dok_RabatProc) + "," +
@@ -552,7 +552,7 @@ namespace LanveRen
                         dok_CenyIdBanku + "," +
                         dok_WalutaIdBanku + "," +
                         "'" + dzis + " 00:00:00'," +
-                        dok_WartUslugDystrybucyjnych + "," +
+                        CAST(dok_WartUslugDystrybucyjnych) + "," +
                         "'" + dzis + " 00:00:00'," +
                         dok_Rozliczony + "," +
                         CAST(dok_RabatProc) + "," +

@@ -41,7 +41,7 @@ namespace LanveRen
                 dbase.update("tw_Stan", set, where);
                 if (dbase.get_main_error() == 0)
                 {
-                    string report = "st_StanRez='" + st_StanRez + "'|" + where;
+                    string report = "st_StanRez='" + st_StanRez.Replace(",", ".") + "'|" + where;
                     updated.Add("tw_Stan|" + report);
                 }
             }

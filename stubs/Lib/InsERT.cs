@@ -131,7 +131,7 @@ namespace InsERT
 			using (SqlConnection c = new SqlConnection(polaczenie))
 			{
 				c.Open();
-				int dokId = NastepneId(c, "dok__Dokument", "dok_Id");
+				int dokId = NastepneId(c, "dok__Dokument");
 				SqlCommand d = new SqlCommand("INSERT INTO dok__Dokument(dok_Id,dok_Typ,dok_MagId,dok_DoMagId,dok_Uwagi,dok_MscWyst,dok_DataWyst,dok_DataMag,dok_DataOtrzym) VALUES(@id,@typ,@mag,@domag,@uwagi,@msc,@wyst,@magd,@otrz)", c);
 				d.Parameters.AddWithValue("@id", dokId);
 				d.Parameters.AddWithValue("@typ", typ);
@@ -146,8 +146,8 @@ namespace InsERT
 				int lp = 0;
 				foreach (SuPozycja p in Pozycje.lista)
 				{
-					SqlCommand q = new SqlCommand("INSERT INTO dok_Pozycja(ob_Id,ob_DokHanId,ob_DokMagId,ob_TowId,ob_Ilosc,ob_IloscMag,ob_Lp) VALUES(@id,@dok,@dok,@tow,@il,@il,@lp)", c);
-					q.Parameters.AddWithValue("@id", NastepneId(c, "dok_Pozycja", "ob_Id"));
+					SqlCommand q = new SqlCommand("INSERT INTO dok_Pozycja(ob_Id,ob_DokHanId,ob_DokMagId,ob_TowId,ob_Ilosc,ob_IloscMag,ob_DokHanLp) VALUES(@id,@dok,@dok,@tow,@il,@il,@lp)", c);
+					q.Parameters.AddWithValue("@id", NastepneId(c, "dok_Pozycja"));
 					q.Parameters.AddWithValue("@dok", dokId);
 					q.Parameters.AddWithValue("@tow", p.TowarId);
 					q.Parameters.AddWithValue("@il", Convert.ToDouble(p.IloscJm));
@@ -157,11 +157,17 @@ namespace InsERT
 			}
 		}
 
-		private static int NastepneId(SqlConnection c, string tabela, string kolumna)
+		/// <summary>The next id from the ERP's counters (ins_ident), which it advances.</summary>
+		private static int NastepneId(SqlConnection c, string tabela)
 		{
-			SqlCommand s = new SqlCommand("SELECT MAX(" + kolumna + ") FROM " + tabela, c);
-			object o = s.ExecuteScalar();
-			return (o == null || o is DBNull ? 0 : Convert.ToInt32(o)) + 1;
+			SqlCommand s = new SqlCommand("SELECT ido_wartosc FROM ins_ident WHERE ido_nazwa=@n", c);
+			s.Parameters.AddWithValue("@n", tabela);
+			int id = Convert.ToInt32(s.ExecuteScalar());
+			SqlCommand u = new SqlCommand("UPDATE ins_ident SET ido_wartosc=@w WHERE ido_nazwa=@n", c);
+			u.Parameters.AddWithValue("@w", id + 1);
+			u.Parameters.AddWithValue("@n", tabela);
+			u.ExecuteNonQuery();
+			return id;
 		}
 	}
 }

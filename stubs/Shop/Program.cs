@@ -285,6 +285,14 @@ class Shop
 				foreach (JsonNode o in Arr("orders")) if ((string)o["shop_user"] == (string)c["a"]) o["erp_user"] = (string)c["kh_Id"];
 				return "OK";
 			}
+			case "ERROR_REPORT":
+			case "RESPONSE_ERROR":
+			{
+				string text = t.GetValueOrDefault("report") ?? t.GetValueOrDefault("error") ?? "";
+				try { text = Encoding.UTF8.GetString(Convert.FromBase64String(text)); } catch (FormatException) { }
+				Arr("reports").Add(new JsonObject { ["command"] = cmd, ["itemId"] = t.GetValueOrDefault("itemId"), ["text"] = text });
+				return "OK";
+			}
 			default:
 				return "OK";
 		}

@@ -1,0 +1,75 @@
+using System;
+using System.Globalization;
+using System.Linq;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace LanveRen.Tests
+{
+	/// <summary>Shop orders into the ERP as customer orders (rodzaj_dokumentu other than PA).</summary>
+	public class CustomerOrderTests
+	{
+		static double Num(string v) { return double.Parse(v, new CultureInfo("pl-PL")); }
+
+		static double Reserved(DBASE dbase, int itemId)
+		{
+			return Num(dbase.SO("st_StanRez", "tw_Stan", "st_TowId=" + itemId + " and st_MagId=1"));
+		}
+
+		[Theory]
+		[InlineData("1")]
+		[InlineData("0")]
+		public void OrderBecomesCustomerOrderWithReservedStock(string priceType)
+		{
+			MainForm form = Program.Window("rodzaj_dokumentu", "ZA", "price_type", priceType);
+			DBASE dbase = new DBASE();
+			double reserved = Reserved(dbase, 1);
+			string rand = Program.Order("{\"itemId\":1,\"qty\":2,\"price\":100},{\"itemId\":4,\"qty\":1,\"price\":80}", ",\"erp_user\":2,\"remarks\":\"Odbiór osobisty\"");
+
+			form.timer_tick(null, EventArgs.Empty);
+
+			JToken order = Program.ShopOrder(rand);
+			Assert.Equal("realized", (string)order["state"]);
+			string[] doc = dbase.SOA("dok_Id,dok_WartNetto,dok_WartVat,dok_WartBrutto,dok_PlatnikId", "dok__Dokument", "dok_NrPelny='" + (string)order["tran_name"] + "' and dok_Typ=16");
+			Assert.Equal(280, Num(doc[1]), 2);
+			Assert.Equal(280 * 0.23, Num(doc[2]), 2);
+			Assert.Equal(280 * 1.23, Num(doc[3]), 2);
+			Assert.Equal("2", doc[4]);
+			Assert.Equal(2, dbase.NUM("dok_Pozycja where ob_DokHanId=" + doc[0]));
+			Assert.Equal(reserved + 2, Reserved(dbase, 1));
+		}
+
+		[Fact]
+		public void OrderOfAnUnknownItemWritesNothingAndTellsTheShop()
+		{
+			MainForm form = Program.Window("rodzaj_dokumentu", "ZA");
+			DBASE dbase = new DBASE();
+			int documents = dbase.NUM("dok__Dokument");
+			int errors = Program.ShopState()["commands"].Count(c => ((string)c).StartsWith("ERROR_PRODUCT"));
+			Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100},{\"itemId\":778,\"qty\":1,\"price\":50}");
+
+			form.timer_tick(null, EventArgs.Empty);
+
+			Assert.Equal(documents, dbase.NUM("dok__Dokument"));
+			Assert.True(Program.ShopState()["commands"].Count(c => ((string)c).StartsWith("ERROR_PRODUCT")) > errors);
+		}
+
+		[Fact]
+		public void ShippingOrderMovesGoodsBetweenWarehousesFirst()
+		{
+			MainForm form = Program.Window("rodzaj_dokumentu", "ZA", "mm_move_a", "True", "mm_move_b", "False");
+			DBASE dbase = new DBASE();
+			int last = int.Parse(dbase.SO("dok_Id", "dok__Dokument", "dok_Id>0 order by dok_Id desc"));
+			string rand = Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100,\"warehouse\":1},{\"itemId\":3,\"qty\":1,\"price\":50,\"warehouse\":2}", ",\"erp_user\":3,\"remarks\":\"Wysyłka przez kuriera\"");
+
+			form.timer_tick(null, EventArgs.Empty);
+
+			string order = dbase.SO("dok_Id", "dok__Dokument", "dok_NrPelny='" + (string)Program.ShopOrder(rand)["tran_name"] + "' and dok_Typ=16");
+			string[] move = dbase.SOA("dok_Id,dok_MagId,dok_DoMagId", "dok__Dokument", "dok_Typ=13 and dok_Id>" + last + " and dok_Id<" + order + " order by dok_Id desc");
+			Assert.Equal(new[] { "1", "2" }, new[] { move[1], move[2] });
+			Assert.Equal("1", dbase.SO("ob_TowId", "dok_Pozycja", "ob_DokHanId=" + move[0]));
+			Assert.Equal(1, dbase.NUM("dok_Pozycja where ob_DokHanId=" + move[0]));
+			Assert.Contains(Program.ShopState()["documents"], d => (string)d["rand"] == rand);
+		}
+	}
+}
