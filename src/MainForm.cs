@@ -404,7 +404,7 @@ namespace LanveRen
 
 		#region Menu
 
-		void menu_akt_all(object sender, EventArgs e)
+		internal void menu_akt_all(object sender, EventArgs e)
 		{
 			akt_towary = new UPDATE_TOWAR();
 			akt_towary.cecha();

@@ -673,6 +673,7 @@ namespace LanveRen
             int tw_rodzaj = int.Parse(xxx[2].ToString());
 
             bool to_shop = LocalBaseInShop(itemId, towar_aktywny);
+            itemId_not_for_shop = 0;
             if (towar_aktywny == false)
             {
                 itemId_not_for_shop = 1;
@@ -806,6 +807,8 @@ namespace LanveRen
                                     LogNow("wlaczanie towaru poniewaz jest aktywny");
                                     upload_rekord("UPDATE_1", "tw__towar", "", itemId, 0);
                                     LogNow("UPDATE_1");
+                                    large_query(itemId);
+                                    LogNow("UPDATE_111");
                                     if (upd1)
                                     {
                                         StepDisplay(10, "Aktualizacja ceny towaru");
@@ -1271,6 +1274,7 @@ namespace LanveRen
                 int pole_w_db = 0;
                 for (int y = 0; y < IKWT_ilosc_pol; y++)
                 {
+                    data = "";
                     switch (IKWT(baza_swith, y, 0))
                     {
                         case "tw_IdKrajuPochodzenia":
@@ -1904,7 +1908,7 @@ namespace LanveRen
             {
             }
 
-            string all_mags = "<itemId>" + itemId.ToString() + "</itemId><avl>" + avl + "</avl><all_avl>" + avl_swiezo + "</all_avl>";
+            string all_mags = "<itemId>" + itemId.ToString() + "</itemId><avl>" + avl + "</avl><all_avl>" + all_avl + "</all_avl>";
             Send("UPDATE_3", all_mags);
         }
 

@@ -47,10 +47,10 @@ namespace ftp_Client
 			client.SetWorkingDirectory(dir);
 		}
 
+		/// <summary>Disconnects; the same client may log in again.</summary>
 		public void Close()
 		{
 			client.Disconnect();
-			client.Dispose();
 		}
 	}
 }

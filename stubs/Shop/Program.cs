@@ -167,19 +167,20 @@ class Shop
 			case "UPDATE_4_remove": case "UPDATE_5_remove": case "UPDATE_6_remove": case "UPDATE_7_remove":
 			{
 				string id = new[] { "itemId", "tw_Id", "tc_IdTowar", "st_TowId", "tw_id", "pic" }.Select(k => t.GetValueOrDefault(k)).FirstOrDefault(v => !string.IsNullOrEmpty(v));
-				if (id == null) return cmd == "UPDATE_3" ? "OK" : "Brak identyfikatora towaru";
+				if (id == null) return "OK";
 				JsonObject p = Product(id);
 				foreach (KeyValuePair<string, string> kv in t)
-					p[kv.Key] = Base64Tags.Contains(kv.Key) ? Encoding.UTF8.GetString(Convert.FromBase64String(kv.Value)) : kv.Value;
+					p[kv.Key] = Base64Tags.Contains(kv.Key) && cmd != "UPDATE_111" ? Encoding.UTF8.GetString(Convert.FromBase64String(kv.Value)) : kv.Value;
 				if (cmd.EndsWith("_remove")) p[cmd] = true;
 				if (cmd == "UPDATE_6" || cmd == "UPDATE_7")
 				{
 					JsonArray list = new JsonArray();
 					for (int i = 0; t.ContainsKey("data_" + i + "_0"); i++)
-						list.Add(cmd == "UPDATE_6" ? Encoding.UTF8.GetString(Convert.FromBase64String(t.GetValueOrDefault("data_" + i + "_1", ""))) : t.GetValueOrDefault("data_" + i + "_1", ""));
+						list.Add(Encoding.UTF8.GetString(Convert.FromBase64String(t.GetValueOrDefault("data_" + i + "_1", ""))));
 					p[cmd == "UPDATE_6" ? "features" : "producer"] = list;
 				}
 				if (cmd == "UPDATE_8") p["photos"] = ((int?)p["photos"] ?? 0) + 1;
+				if (cmd == "UPDATE_END") p["updates"] = ((int?)p["updates"] ?? 0) + 1;
 				return "OK";
 			}
 			case "UPDATE_CECHA": case "UPDATE_QIPN": case "UPDATE_MAG": case "UPDATE_MAG_DATA": case "UPDATE_COUNTRY":
@@ -290,7 +291,7 @@ class Shop
 			{
 				string text = t.GetValueOrDefault("report") ?? t.GetValueOrDefault("error") ?? "";
 				try { text = Encoding.UTF8.GetString(Convert.FromBase64String(text)); } catch (FormatException) { }
-				Arr("reports").Add(new JsonObject { ["command"] = cmd, ["itemId"] = t.GetValueOrDefault("itemId"), ["text"] = text });
+				Arr("reports").Add(new JsonObject { ["command"] = cmd, ["itemId"] = t.GetValueOrDefault("itemId"), ["failed"] = t.GetValueOrDefault("command"), ["text"] = text });
 				return "OK";
 			}
 			default:

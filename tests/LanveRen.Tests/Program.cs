@@ -34,6 +34,7 @@ namespace LanveRen.Tests
 			foreach (string ico in new[] { "xac.ico", "xbc.ico" })
 				File.Copy(Path.Combine(Root, "src", ico), Path.Combine(work, ico), true);
 			Environment.CurrentDirectory = work;
+			File.Delete(Path.Combine(work, "_log", "_last.log"));
 			File.Copy(Path.Combine(Root, "stubs", "lanveren.ini"), IniPath, true);
 			Ini.IniFile ini = new Ini.IniFile(IniPath);
 			for (int i = 0; i + 1 < settings.Length; i += 2)
