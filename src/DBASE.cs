@@ -322,6 +322,33 @@ namespace LanveRen
       }
 
       /// <summary>
+      /// Wykonanie zapytania z parametrami @p0, @p1 ... (wartosci w kolejnosci)
+      /// </summary>
+      public DataTable EXECUTE_PARAM(string query, params object[] values)
+      {
+         ERROR = 0;
+         DataTable table = new DataTable();
+         try
+         {
+            using (SqlConnection check_connection = new SqlConnection(sql_conn))
+            {
+               SqlCommand sc = new SqlCommand(query, check_connection);
+               for (int i = 0; i < values.Length; i++)
+               {
+                  sc.Parameters.AddWithValue("@p" + i, values[i] ?? DBNull.Value);
+               }
+               new SqlDataAdapter(sc).Fill(table);
+            }
+         }
+         catch (SqlException e)
+         {
+            ERROR = 1;
+            error_list.Add("PARAM|" + query + "\n" + e.ToString());
+         }
+         return table;
+      }
+
+      /// <summary>
       /// Zwraca iloœæ wierszy pobran¹ przez zapytanie SELECT
       /// </summary>
       public int GET_ROWS_COUNT()
