@@ -416,13 +416,13 @@ namespace LanveRen
 			akt_towary.akt_line();
 		}
 
-		void menu_transakcje(object sender, EventArgs e)
+		internal void menu_transakcje(object sender, EventArgs e)
 		{
 			dane.get_data_count = 0;
 			dane.get_data(INI_rodzaj_dokumentu == "PA" ? 0 : 1);
 		}
 
-		void menu_skaner(object sender, EventArgs e)
+		internal void menu_skaner(object sender, EventArgs e)
 		{
 			SKANER skaner = new SKANER();
 			skaner.szukane = textBox1.Text;
@@ -431,7 +431,7 @@ namespace LanveRen
 		}
 
 		/// <summary>Pierwsze wywołanie liczy wiersze przed dokumentem, drugie zapisuje różnicę.</summary>
-		void menu_subiekt_zestawienie(object sender, EventArgs e)
+		internal void menu_subiekt_zestawienie(object sender, EventArgs e)
 		{
 			if (INI_rodzaj_dokumentu == "PA")
 			{

@@ -3,6 +3,7 @@
 -- LanveRen creates its own ElreLor_* tables and triggers itself (DBASE.CREATE_TRIGGER_TWTOWAR).
 
 CREATE TABLE dok__Dokument(
+  dok_Id int,
   dok_Algorytm int,
   dok_CenyDataKursu datetime,
   dok_CenyIdBanku int,
@@ -18,7 +19,6 @@ CREATE TABLE dok__Dokument(
   dok_DoDokDataWyst datetime,
   dok_DoDokId int,
   dok_DoDokNrPelny varchar(255),
-  dok_Id int,
   dok_JestRuchMag bit,
   dok_JestVatAuto bit,
   dok_JestZmianaDatyDokKas bit,
@@ -78,6 +78,7 @@ CREATE TABLE dok__Dokument(
   dok_Uzytkownik varchar(255)
 );
 CREATE TABLE dok_Pozycja(
+  ob_Id int,
   ob_CenaBrutto money,
   ob_CenaMag money,
   ob_CenaNetto money,
@@ -86,7 +87,6 @@ CREATE TABLE dok_Pozycja(
   ob_DokHanLp int,
   ob_DokMagId int,
   ob_DokMagLp int,
-  ob_Id int,
   ob_Ilosc money,
   ob_IloscMag money,
   ob_KategoriaId int,
@@ -106,10 +106,10 @@ CREATE TABLE dok_Pozycja(
   ob_jm varchar(255)
 );
 CREATE TABLE dok_MagRuch(
+  mr_Id int,
   mr_Cena money,
   mr_Data datetime,
   mr_DoId int,
-  mr_Id int,
   mr_Ilosc money,
   mr_MagId int,
   mr_PozId int,
@@ -118,8 +118,8 @@ CREATE TABLE dok_MagRuch(
   mr_TowId int
 );
 CREATE TABLE dok_vat(
-  vt_DokId int,
   vt_Id int,
+  vt_DokId int,
   vt_VatId int,
   vt_VatProc money,
   vt_WartBrutto money,
@@ -127,11 +127,11 @@ CREATE TABLE dok_vat(
   vt_WartVat money
 );
 CREATE TABLE nz__Finanse(
+  nzf_Id int,
   nzf_Data datetime,
   nzf_DataOstatniejSplaty datetime,
   nzf_DlaNieznany bit,
   nzf_GenerujTytulem bit,
-  nzf_Id int,
   nzf_IdAdresu int,
   nzf_IdDokumentAuto int,
   nzf_IdHistoriiAdresu int,
@@ -170,9 +170,9 @@ CREATE TABLE nz__Finanse(
   nzf_Zrodlo int
 );
 CREATE TABLE nz_FinanseSplata(
+  nzs_Id int,
   nzs_Auto bit,
   nzs_Data datetime,
-  nzs_Id int,
   nzs_IdDlugu int,
   nzs_IdSplaty int,
   nzs_IdWaluty varchar(3),
@@ -182,10 +182,10 @@ CREATE TABLE nz_FinanseSplata(
   nzs_WartoscWalutaDlugu money
 );
 CREATE TABLE tw__Towar(
+  tw_Id int,
   tw_Charakter text,
   tw_CzasDostawy int,
   tw_DostSymbol varchar(255),
-  tw_Id int,
   tw_IdGrupa int,
   tw_IdKrajuPochodzenia int,
   tw_IdOpakowanie int,
@@ -246,8 +246,8 @@ CREATE TABLE tw_Stan(
   st_StanRez money
 );
 CREATE TABLE tw_ZdjecieTw(
-  zd_Glowne bit,
   zd_Id int,
+  zd_Glowne bit,
   zd_IdTowar int,
   zd_Zdjecie image
 );
@@ -294,8 +294,8 @@ CREATE TABLE sl_StawkaVAT(
   vat_Nazwa varchar(255)
 );
 CREATE TABLE sl_Magazyn(
-  mag_Glowny bit,
   mag_Id int,
+  mag_Glowny bit,
   mag_Nazwa varchar(255),
   mag_Opis varchar(255),
   mag_Symbol varchar(255)
@@ -320,8 +320,8 @@ CREATE TABLE sl_Kategoria(
   kat_Typ int
 );
 CREATE TABLE kh__Kontrahent(
-  kh_EMail varchar(255),
   kh_Id int,
+  kh_EMail varchar(255),
   kh_IdGrupa int,
   kh_Imie varchar(255),
   kh_Nazwisko varchar(255),
@@ -333,9 +333,9 @@ CREATE TABLE kh__Kontrahent(
   kh_Zablokowany bit
 );
 CREATE TABLE adr__Ewid(
+  adr_Id int,
   adr_Adres varchar(255),
   adr_Faks varchar(255),
-  adr_Id int,
   adr_IdObiektu int,
   adr_IdPanstwo int,
   adr_IdWojewodztwo int,

@@ -59,13 +59,14 @@ namespace LanveRen.Tests
 		{
 			MainForm form = Program.Window("rodzaj_dokumentu", "ZA", "mm_move_a", "True", "mm_move_b", "False");
 			DBASE dbase = new DBASE();
-			int last = int.Parse(dbase.SO("dok_Id", "dok__Dokument", "dok_Id>0 order by dok_Id desc"));
+			int moves = dbase.NUM("dok__Dokument where dok_Typ=13");
 			string rand = Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100,\"warehouse\":1},{\"itemId\":3,\"qty\":1,\"price\":50,\"warehouse\":2}", ",\"erp_user\":3,\"remarks\":\"Wysyłka przez kuriera\"");
 
 			form.timer_tick(null, EventArgs.Empty);
 
 			string order = dbase.SO("dok_Id", "dok__Dokument", "dok_NrPelny='" + (string)Program.ShopOrder(rand)["tran_name"] + "' and dok_Typ=16");
-			string[] move = dbase.SOA("dok_Id,dok_MagId,dok_DoMagId", "dok__Dokument", "dok_Typ=13 and dok_Id>" + last + " and dok_Id<" + order + " order by dok_Id desc");
+			string[] move = dbase.SOA("dok_Id,dok_MagId,dok_DoMagId", "dok__Dokument", "dok_Typ=13 and dok_Id<" + order + " order by dok_Id desc");
+			Assert.Equal(moves + 1, dbase.NUM("dok__Dokument where dok_Typ=13"));
 			Assert.Equal(new[] { "1", "2" }, new[] { move[1], move[2] });
 			Assert.Equal("1", dbase.SO("ob_TowId", "dok_Pozycja", "ob_DokHanId=" + move[0]));
 			Assert.Equal(1, dbase.NUM("dok_Pozycja where ob_DokHanId=" + move[0]));

@@ -79,9 +79,15 @@ namespace LanveRen.Tests
 		public static MainForm Window(params string[] settings)
 		{
 			Prepare(settings);
-			if (MainForm.TheMainForm != null) MainForm.TheMainForm.Dispose();
+			if (MainForm.TheMainForm != null)
+			{
+				MainForm.TheMainForm.icon.kill_icon();
+				MainForm.TheMainForm.Dispose();
+			}
 			MainForm form = new MainForm();
 			new RELOAD_ALL().RELOAD();
+			form.icon = new ICON();
+			form.icon.START_ICON();
 			DBASE dbase = new DBASE();
 			dbase.CREATE_TRIGGER_TWTOWAR();
 			dbase.CREATE_TRIGGER_DOKPOZYCJA();
