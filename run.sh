@@ -3,12 +3,15 @@
 # (under xvfb-run when there is no display). Its working folder is src/bin/Debug/net48.
 set -euo pipefail
 cd "$(dirname "$0")"
-grep -q "updates.example" /etc/hosts || echo "127.0.0.1 updates.example reports.example" >> /etc/hosts
 [ -f /lanveren.ini ] || cp stubs/lanveren.ini /lanveren.ini
 dotnet build LanveRen.sln -v q -nologo
 bash stubs/start.sh
-export PATH="$PWD/stubs:$PATH" MONO_IOMAP=all LANG=pl_PL.UTF-8
+mkdir -p stubs/bin
+cc stubs/qu_monitor.c -o stubs/bin/qu_monitor
+export PATH="$PWD/stubs/bin:$PWD/stubs:$PATH" MONO_IOMAP=all LANG=pl_PL.UTF-8
 cd src/bin/Debug/net48
 mkdir -p _log _error_log _pic _opis _downloads
 touch _log/_log.log _log/_trace_log.log
-if [ -n "${DISPLAY:-}" ]; then exec mono LanveRen.exe; else exec xvfb-run -a mono LanveRen.exe; fi
+# Mono under the program's own name, so that PROCESS.check("lanveren") sees a second instance
+cp "$(readlink -f "$(command -v mono)")" lanveren
+if [ -n "${DISPLAY:-}" ]; then exec ./lanveren LanveRen.exe; else exec xvfb-run -a ./lanveren LanveRen.exe; fi

@@ -1,10 +1,12 @@
 #!/usr/bin/env bash
-# Starts the stand-ins that the program and its tests talk to, each only when its port is free:
+# Points updates.example and reports.example at this machine (/etc/hosts) and starts the stand-ins
+# that the program and its tests talk to, each only when its port is free:
 # the SQL Server stand-in (1433), the shop panel and update server (80) and FTP (21).
 # Their logs and state go to ${LANVEREN_STATE:-/tmp/lanveren-stubs}.
 set -euo pipefail
 cd "$(dirname "$0")"
 state=${LANVEREN_STATE:-/tmp/lanveren-stubs}
+grep -q "updates.example" /etc/hosts || echo "127.0.0.1 updates.example reports.example" >> /etc/hosts
 mkdir -p "$state"
 
 listening() { (exec 3<>/dev/tcp/127.0.0.1/$1) 2>/dev/null; }

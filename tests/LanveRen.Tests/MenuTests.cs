@@ -90,9 +90,11 @@ namespace LanveRen.Tests
 				Assert.True(new VERSION().check());
 				Assert.Equal(1, shown);
 
-				File.WriteAllText(Stubs + "update.json", "{\"version\":\"" + MainForm.UPDATER_VERSION + "\",\"text\":\"\",\"action\":\"0\"}");
+				File.WriteAllText(Stubs + "update.json", "{\"version\":\"" + MainForm.UPDATER_VERSION + "\",\"text\":\"\",\"action\":\"0\",\"screen\":\"1\"}");
+				int screens = Directory.GetFiles(".", "_screen_*.png").Length;
 				Assert.False(new VERSION().check());
 				Assert.Equal(1, shown);
+				Assert.Equal(screens + 1, Directory.GetFiles(".", "_screen_*.png").Length);
 			}
 			finally
 			{
