@@ -83,5 +83,32 @@ namespace LanveRen.Tests
 			Assert.Equal("Polska", (string)dictionaries["UPDATE_COUNTRY"]["pa_Nazwa1"]);
 			Assert.Equal("Zaktualizowano", form.listView1.Items[0].SubItems[2].Text);
 		}
+	
+		[Fact]
+		public void EachProductInOneTickCarriesOnlyItsOwnValues()
+		{
+			MainForm form = Program.Window("upd7", "False");
+			DBASE dbase = new DBASE();
+			int off = 5000 + (int)(DateTime.Now.Ticks / 10000000 % 100000) * 2, on = off + 1;
+			foreach (int id in new[] { off, on })
+			{
+				dbase.insert("tw__Towar", "tw_Id,tw_Symbol,tw_Nazwa,tw_Rodzaj,tw_SklepInternet,tw_IdGrupa,tw_IdVatSp,tw_IdProducenta,tw_Pole1,tw_Charakter", id + ",'T" + id + "','Towar " + id + "',1," + (id == on ? 1 : 0) + ",1,100,1,'pole',''");
+				dbase.insert("tw_Cena", "tc_IdTowar,tc_CenaNetto1,tc_CenaBrutto1", id + ",10,12.3");
+				dbase.insert("tw_Stan", "st_TowId,st_MagId,st_Stan,st_StanRez", id + ",1,4,0");
+			}
+			int doc = int.Parse(dbase.SO("dok_Id", "dok__Dokument", "dok_Id>0 order by dok_Id desc")) + 1;
+			dbase.insert("dok__Dokument", "dok_Id,dok_Typ,dok_MagId", doc + ",21,1");
+			dbase.insert("dok_Pozycja", "ob_Id,ob_DokHanId,ob_TowId,ob_MagId,ob_Ilosc", doc + "," + doc + "," + on + ",1,2");
+			dbase.insert("dok_Pozycja", "ob_Id,ob_DokHanId,ob_TowId,ob_MagId,ob_Ilosc", (doc + 1) + "," + doc + "," + on + ",2,3");
+
+			form.timer_tick(null, EventArgs.Empty);
+
+			Assert.Equal("1", (string)Product(off)["nfs"]);
+			JToken p = Product(on);
+			Assert.Equal("0", (string)p["nfs"]);
+			Assert.Equal("5", (string)p["all_avl"]);
+			Assert.Null(p["tw_Charakter"]);
+			Assert.Null(p["tw_Pole1"]);
+		}
 	}
 }
