@@ -23,6 +23,7 @@ namespace LanveRen.Tests
 		{
 			MainForm form = Program.Window("rodzaj_dokumentu", "ZA", "price_type", priceType);
 			DBASE dbase = new DBASE();
+			Program.Deliver(1, 2);
 			double reserved = Reserved(dbase, 1);
 			string rand = Program.Order("{\"itemId\":1,\"qty\":2,\"price\":100},{\"itemId\":4,\"qty\":1,\"price\":80}", ",\"erp_user\":2,\"remarks\":\"Odbiór osobisty\"");
 
@@ -59,6 +60,7 @@ namespace LanveRen.Tests
 		{
 			MainForm form = Program.Window("rodzaj_dokumentu", "ZA", "mm_move_a", "True", "mm_move_b", "False");
 			DBASE dbase = new DBASE();
+			Program.Deliver(1, 1);
 			int moves = dbase.NUM("dok__Dokument where dok_Typ=13");
 			string rand = Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100,\"warehouse\":1},{\"itemId\":3,\"qty\":1,\"price\":50,\"warehouse\":2}", ",\"erp_user\":3,\"remarks\":\"Wysyłka przez kuriera\"");
 

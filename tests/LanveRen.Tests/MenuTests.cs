@@ -51,8 +51,7 @@ namespace LanveRen.Tests
 			DBASE dbase = new DBASE();
 			string name = "PA R" + DateTime.Now.Ticks % 100000;
 			form.menu_subiekt_zestawienie(null, EventArgs.Empty);
-			int id = int.Parse(dbase.SO("dok_Id", "dok__Dokument", "dok_Id>0 order by dok_Id desc")) + 1;
-			dbase.insert("dok__Dokument", "dok_Id,dok_Typ,dok_NrPelny,dok_MagId", id + ",21,'" + name + "',1");
+			dbase.insert("dok__Dokument", "dok_Id,dok_Typ,dok_NrPelny,dok_MagId", Program.NextId("dok__Dokument") + ",21,'" + name + "',1");
 			form.menu_subiekt_zestawienie(null, EventArgs.Empty);
 
 			Assert.Contains(name, File.ReadAllText("_log/_subiekt_dok_Typ 11_log.log"));

@@ -96,10 +96,10 @@ namespace LanveRen.Tests
 				dbase.insert("tw_Cena", "tc_IdTowar,tc_CenaNetto1,tc_CenaBrutto1", id + ",10,12.3");
 				dbase.insert("tw_Stan", "st_TowId,st_MagId,st_Stan,st_StanRez", id + ",1,4,0");
 			}
-			int doc = int.Parse(dbase.SO("dok_Id", "dok__Dokument", "dok_Id>0 order by dok_Id desc")) + 1;
+			int doc = Program.NextId("dok__Dokument");
 			dbase.insert("dok__Dokument", "dok_Id,dok_Typ,dok_MagId", doc + ",21,1");
-			dbase.insert("dok_Pozycja", "ob_Id,ob_DokHanId,ob_TowId,ob_MagId,ob_Ilosc", doc + "," + doc + "," + on + ",1,2");
-			dbase.insert("dok_Pozycja", "ob_Id,ob_DokHanId,ob_TowId,ob_MagId,ob_Ilosc", (doc + 1) + "," + doc + "," + on + ",2,3");
+			dbase.insert("dok_Pozycja", "ob_Id,ob_DokHanId,ob_TowId,ob_MagId,ob_Ilosc", Program.NextId("dok_Pozycja") + "," + doc + "," + on + ",1,2");
+			dbase.insert("dok_Pozycja", "ob_Id,ob_DokHanId,ob_TowId,ob_MagId,ob_Ilosc", Program.NextId("dok_Pozycja") + "," + doc + "," + on + ",2,3");
 
 			form.timer_tick(null, EventArgs.Empty);
 

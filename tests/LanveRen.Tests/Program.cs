@@ -65,6 +65,29 @@ namespace LanveRen.Tests
 			return null;
 		}
 
+		/// <summary>
+		/// A delivery into warehouse 1 (stock and its lot, the lot's id from the ERP's counter), so
+		/// that at least qty of the item is free whatever earlier runs took or reserved.
+		/// </summary>
+		public static void Deliver(int itemId, int qty)
+		{
+			DBASE dbase = new DBASE();
+			string where = "st_TowId=" + itemId + " and st_MagId=1";
+			int add = qty + int.Parse(dbase.SO("st_StanRez", "tw_Stan", where).Split(',')[0]);
+			dbase.update("tw_Stan", "st_Stan=st_Stan+" + add, where);
+			int id = NextId("dok_magruch");
+			dbase.insert("dok_MagRuch", "mr_Id,mr_PozId,mr_MagId,mr_TowId,mr_Data,mr_Ilosc,mr_Pozostalo,mr_Cena,mr_DoId,mr_SeriaId", id + "," + id + ",1," + itemId + ",'2026-03-01 00:00:00'," + add + "," + add + ",60,0,0");
+		}
+
+		/// <summary>The next id of an ERP table from its counter in ins_ident, which it advances.</summary>
+		public static int NextId(string table)
+		{
+			DBASE dbase = new DBASE();
+			int id = int.Parse(dbase.SO("ido_wartosc", "ins_ident", "ido_nazwa='" + table + "'"));
+			dbase.update("ins_ident", "ido_wartosc=" + (id + 1), "ido_nazwa='" + table + "'");
+			return id;
+		}
+
 		/// <summary>What the shop stand-in holds.</summary>
 		public static JObject ShopState()
 		{

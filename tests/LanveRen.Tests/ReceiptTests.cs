@@ -22,8 +22,8 @@ namespace LanveRen.Tests
 		{
 			MainForm form = Program.Window("rodzaj_dokumentu", "PA");
 			DBASE dbase = new DBASE();
-			dbase.update("tw_Stan", "st_Stan=st_Stan+3", "st_TowId=2 and st_MagId=1");
-			dbase.insert("dok_MagRuch", "mr_Id,mr_PozId,mr_MagId,mr_TowId,mr_Data,mr_Ilosc,mr_Pozostalo,mr_Cena,mr_DoId,mr_SeriaId", "900" + customer + ",900" + customer + ",1,2,'2026-03-01 00:00:00',3,3,250,0,0");
+			Program.Deliver(1, 2);
+			Program.Deliver(2, 1);
 			double chairs = Stock(dbase, 1), tables = Stock(dbase, 2);
 			string rand = Program.Order("{\"itemId\":1,\"qty\":2,\"price\":100},{\"itemId\":2,\"qty\":1,\"price\":400},{\"itemId\":4,\"qty\":1,\"price\":80}", ",\"erp_user\":" + customer);
 
@@ -80,6 +80,7 @@ namespace LanveRen.Tests
 			MainForm form = Program.Window("rodzaj_dokumentu", "PA");
 			DBASE dbase = new DBASE();
 			int documents = dbase.NUM("dok__Dokument"), positions = dbase.NUM("dok_Pozycja");
+			Program.Deliver(1, 1);
 			double chairs = Stock(dbase, 1);
 			string rand = Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100}");
 			dbase.EXECUTE_UPDATE("ALTER TABLE dok_vat RENAME TO dok_vat_off", "dok_vat");
