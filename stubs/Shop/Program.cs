@@ -72,7 +72,7 @@ class Shop
 				}
 				else
 				{
-					string text = Route(line[0], path, query, bodyText, ref type);
+					string text = Route(path, query, bodyText, ref type);
 					answer = type.StartsWith("application/json") ? Encoding.UTF8.GetBytes(text) : Latin2.GetBytes(text);
 					Save();
 				}
@@ -94,7 +94,7 @@ class Shop
 
 	static JsonArray Arr(string key) => state[key].AsArray();
 
-	static string Route(string method, string path, string query, string body, ref string type)
+	static string Route(string path, string query, string body, ref string type)
 	{
 		switch (path)
 		{
