@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -9,13 +8,6 @@ namespace LanveRen.Tests
 	/// <summary>Shop orders into the ERP as customer orders (rodzaj_dokumentu other than PA).</summary>
 	public class CustomerOrderTests
 	{
-		static double Num(string v) { return double.Parse(v, new CultureInfo("pl-PL")); }
-
-		static double Reserved(DBASE dbase, int itemId)
-		{
-			return Num(dbase.SO("st_StanRez", "tw_Stan", "st_TowId=" + itemId + " and st_MagId=1"));
-		}
-
 		[Theory]
 		[InlineData("1")]
 		[InlineData("0")]
@@ -24,7 +16,7 @@ namespace LanveRen.Tests
 			MainForm form = Program.Window("rodzaj_dokumentu", "ZA", "price_type", priceType);
 			DBASE dbase = new DBASE();
 			Program.Deliver(1, 2);
-			double reserved = Reserved(dbase, 1);
+			double reserved = Program.Stock("st_StanRez", 1);
 			string rand = Program.Order("{\"itemId\":1,\"qty\":2,\"price\":100},{\"itemId\":4,\"qty\":1,\"price\":80}", ",\"erp_user\":2,\"remarks\":\"Odbiór osobisty\"");
 
 			form.timer_tick(null, EventArgs.Empty);
@@ -32,12 +24,12 @@ namespace LanveRen.Tests
 			JToken order = Program.ShopOrder(rand);
 			Assert.Equal("realized", (string)order["state"]);
 			string[] doc = dbase.SOA("dok_Id,dok_WartNetto,dok_WartVat,dok_WartBrutto,dok_PlatnikId", "dok__Dokument", "dok_NrPelny='" + (string)order["tran_name"] + "' and dok_Typ=16");
-			Assert.Equal(280, Num(doc[1]), 2);
-			Assert.Equal(280 * 0.23, Num(doc[2]), 2);
-			Assert.Equal(280 * 1.23, Num(doc[3]), 2);
+			Assert.Equal(280, Program.Num(doc[1]), 2);
+			Assert.Equal(280 * 0.23, Program.Num(doc[2]), 2);
+			Assert.Equal(280 * 1.23, Program.Num(doc[3]), 2);
 			Assert.Equal("2", doc[4]);
 			Assert.Equal(2, dbase.NUM("dok_Pozycja where ob_DokHanId=" + doc[0]));
-			Assert.Equal(reserved + 2, Reserved(dbase, 1));
+			Assert.Equal(reserved + 2, Program.Stock("st_StanRez", 1));
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -73,10 +74,22 @@ namespace LanveRen.Tests
 		{
 			DBASE dbase = new DBASE();
 			string where = "st_TowId=" + itemId + " and st_MagId=1";
-			int add = qty + int.Parse(dbase.SO("st_StanRez", "tw_Stan", where).Split(',')[0]);
+			int add = qty + (int)Stock("st_StanRez", itemId);
 			dbase.update("tw_Stan", "st_Stan=st_Stan+" + add, where);
 			int id = NextId("dok_magruch");
 			dbase.insert("dok_MagRuch", "mr_Id,mr_PozId,mr_MagId,mr_TowId,mr_Data,mr_Ilosc,mr_Pozostalo,mr_Cena,mr_DoId,mr_SeriaId", id + "," + id + ",1," + itemId + ",'2026-03-01 00:00:00'," + add + "," + add + ",60,0,0");
+		}
+
+		/// <summary>A number as the ERP database gives it in the Polish culture ("12,5000").</summary>
+		public static double Num(string v)
+		{
+			return double.Parse(v, new CultureInfo("pl-PL"));
+		}
+
+		/// <summary>A stock column of tw_Stan (st_Stan, st_StanRez) for the item in warehouse 1.</summary>
+		public static double Stock(string column, int itemId)
+		{
+			return Num(new DBASE().SO(column, "tw_Stan", "st_TowId=" + itemId + " and st_MagId=1"));
 		}
 
 		/// <summary>The next id of an ERP table from its counter in ins_ident, which it advances.</summary>

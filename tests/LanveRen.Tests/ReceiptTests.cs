@@ -1,5 +1,4 @@
 using System;
-using System.Globalization;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -8,13 +7,6 @@ namespace LanveRen.Tests
 	/// <summary>Shop orders into the ERP as receipts (rodzaj_dokumentu PA) through the sync tick.</summary>
 	public class ReceiptTests
 	{
-		static double Num(string v) { return double.Parse(v, new CultureInfo("pl-PL")); }
-
-		static double Stock(DBASE dbase, int itemId)
-		{
-			return Num(dbase.SO("st_Stan", "tw_Stan", "st_TowId=" + itemId + " and st_MagId=1"));
-		}
-
 		[Theory]
 		[InlineData(0)]
 		[InlineData(2)]
@@ -24,7 +16,7 @@ namespace LanveRen.Tests
 			DBASE dbase = new DBASE();
 			Program.Deliver(1, 2);
 			Program.Deliver(2, 1);
-			double chairs = Stock(dbase, 1), tables = Stock(dbase, 2);
+			double chairs = Program.Stock("st_Stan", 1), tables = Program.Stock("st_Stan", 2);
 			string rand = Program.Order("{\"itemId\":1,\"qty\":2,\"price\":100},{\"itemId\":2,\"qty\":1,\"price\":400},{\"itemId\":4,\"qty\":1,\"price\":80}", ",\"erp_user\":" + customer);
 
 			form.timer_tick(null, EventArgs.Empty);
@@ -34,15 +26,15 @@ namespace LanveRen.Tests
 			string name = (string)order["tran_name"];
 			Assert.StartsWith("PA ", name);
 			string[] receipt = dbase.SOA("dok_Id,dok_WartNetto,dok_WartVat,dok_WartBrutto,dok_PlatnikId", "dok__Dokument", "dok_NrPelny='" + name + "' and dok_Typ=21");
-			Assert.Equal(680, Num(receipt[1]), 2);
-			Assert.Equal(680 * 0.23, Num(receipt[2]), 2);
-			Assert.Equal(Num(receipt[1]) + Num(receipt[2]), Num(receipt[3]), 2);
+			Assert.Equal(680, Program.Num(receipt[1]), 2);
+			Assert.Equal(680 * 0.23, Program.Num(receipt[2]), 2);
+			Assert.Equal(Program.Num(receipt[1]) + Program.Num(receipt[2]), Program.Num(receipt[3]), 2);
 			Assert.Equal(customer, int.Parse("0" + receipt[4]));
 			Assert.Equal(3, dbase.NUM("dok_Pozycja where ob_DokHanId=" + receipt[0]));
 			Assert.Equal(1, dbase.NUM("dok__Dokument where dok_Typ=11 and dok_DoDokId=" + receipt[0]));
 			Assert.Equal(1, dbase.NUM("dok_vat where vt_DokId=" + receipt[0]));
-			Assert.Equal(chairs - 2, Stock(dbase, 1));
-			Assert.Equal(tables - 1, Stock(dbase, 2));
+			Assert.Equal(chairs - 2, Program.Stock("st_Stan", 1));
+			Assert.Equal(tables - 1, Program.Stock("st_Stan", 2));
 			foreach (JToken line in order["lines"]) Assert.NotNull(line["dok_poz"]);
 		}
 
@@ -81,7 +73,7 @@ namespace LanveRen.Tests
 			DBASE dbase = new DBASE();
 			int documents = dbase.NUM("dok__Dokument"), positions = dbase.NUM("dok_Pozycja");
 			Program.Deliver(1, 1);
-			double chairs = Stock(dbase, 1);
+			double chairs = Program.Stock("st_Stan", 1);
 			string rand = Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100}");
 			dbase.EXECUTE_UPDATE("ALTER TABLE dok_vat RENAME TO dok_vat_off", "dok_vat");
 			try
@@ -96,7 +88,7 @@ namespace LanveRen.Tests
 			Assert.Equal("error", (string)Program.ShopOrder(rand)["state"]);
 			Assert.Equal(documents, dbase.NUM("dok__Dokument"));
 			Assert.Equal(positions, dbase.NUM("dok_Pozycja"));
-			Assert.Equal(chairs, Stock(dbase, 1));
+			Assert.Equal(chairs, Program.Stock("st_Stan", 1));
 		}
 	}
 }
