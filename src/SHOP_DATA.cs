@@ -96,6 +96,10 @@ namespace LanveRen
 					monit_action_sound = -1;
 				}
 			}
+			else
+			{
+				monit_action_sound = -1;
+			}
 			
 			
 			monit_action_sound ++;

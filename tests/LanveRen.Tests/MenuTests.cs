@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace LanveRen.Tests
@@ -61,11 +62,16 @@ namespace LanveRen.Tests
 		public void NewOrderNoticeShowsABalloon()
 		{
 			MainForm form = Program.Window();
-			typeof(SHOP_DATA).GetField("monit_action_sound", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, 0);
-			Program.Order("{\"itemId\":779,\"qty\":1,\"price\":10}");
-			SHOP_DATA shop = new SHOP_DATA();
-			shop.get_data();
-			shop.print_to_form();
+			foreach (JToken order in Program.ShopState()["orders"].Where(o => (string)o["state"] == "waiting"))
+				new SEND().SEND_AND_LOAD("LOCK_TRAN", "<rand>" + order["rand"] + "</rand>");
+			// more than 21 ticks with nothing waiting, as the sync timer runs them, then an order and one tick
+			for (int tick = 0; tick <= 22; tick++)
+			{
+				if (tick == 22) Program.Order("{\"itemId\":779,\"qty\":1,\"price\":10}");
+				SHOP_DATA shop = new SHOP_DATA();
+				shop.get_data();
+				shop.print_to_form();
+			}
 			Application.DoEvents();
 
 			object tray = typeof(ICON).GetField("notifyIconA", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form.icon);
