@@ -13,5 +13,6 @@ cd src/bin/Debug/net48
 mkdir -p _log _error_log _pic _opis _downloads
 touch _log/_log.log _log/_trace_log.log
 # Mono under the program's own name, so that PROCESS.check("lanveren") sees a second instance
-cp "$(readlink -f "$(command -v mono)")" lanveren
+# (copied only when missing: a running instance keeps the file busy)
+[ -f lanveren ] || cp "$(readlink -f "$(command -v mono)")" lanveren
 if [ -n "${DISPLAY:-}" ]; then exec ./lanveren LanveRen.exe; else exec xvfb-run -a ./lanveren LanveRen.exe; fi

@@ -19,6 +19,15 @@ namespace LanveRen.Tests
 		public static readonly string Root = FindRoot();
 		public static readonly string IniPath = "/lanveren.ini";
 
+		/// <summary>The INI found before the run is put back when the tests' domain ends (or removed, when there was none).</summary>
+		static Program()
+		{
+			byte[] found = File.Exists(IniPath) ? File.ReadAllBytes(IniPath) : null;
+			EventHandler putBack = delegate { if (found == null) File.Delete(IniPath); else File.WriteAllBytes(IniPath, found); };
+			AppDomain.CurrentDomain.DomainUnload += putBack;
+			AppDomain.CurrentDomain.ProcessExit += putBack;
+		}
+
 		static string FindRoot()
 		{
 			string d = AppDomain.CurrentDomain.BaseDirectory;
