@@ -387,6 +387,7 @@ namespace LanveRen
             catch (Exception exp)
             {
                 exp.ToString();
+                CONTROLL();
             }
         }
     }
@@ -650,34 +651,38 @@ namespace LanveRen
            {
                 MAIN_DATA mainData = new MAIN_DATA();
                 // The colons of the current time are replaced, because ':' is not allowed in
-                // Windows file names.
-                string plik_nazwa = DateTime.Now.ToString().Replace(":", ".");
+                // Windows file names, and so are the slashes of a date in some cultures.
+                string plik_nazwa = DateTime.Now.ToString().Replace(":", ".").Replace("/", ".");
                 System.IO.File.Copy("_error_log/_errorlog.log", "_error_log/_error_log[" + plik_nazwa +"].log");
                 ftp_Client.FtpClient REPORT = new ftp_Client.FtpClient("reports.example", "FTP_USER", "FTP_PASSWORD", "httpdocs");            
                 REPORT.Login();
-                
                 try
                 {
-                    // MakeDir fails when the folder already exists, so that error is ignored and
-                    // ChangeDir follows.
-                    REPORT.MakeDir(mainData.load_inistring("setup", "host"));
-                }
-                catch 
-                {
+                    try
+                    {
+                        // MakeDir fails when the folder already exists, so that error is ignored
+                        // and ChangeDir follows.
+                        REPORT.MakeDir(mainData.load_inistring("setup", "host"));
+                    }
+                    catch 
+                    {
 
-                }
+                    }
                 
-                REPORT.ChangeDir(mainData.load_inistring("setup", "host"));
-                REPORT.Upload("_error_log/_error_log[" + plik_nazwa + "].log", true);
-                REPORT.Close();
+                    REPORT.ChangeDir(mainData.load_inistring("setup", "host"));
+                    REPORT.Upload("_error_log/_error_log[" + plik_nazwa + "].log", true);
+                }
+                finally
+                {
+                    REPORT.Close();
+                }
                 System.IO.File.Delete("_error_log/_error_log[" + plik_nazwa + "].log");
+                // The message and the log clearing follow only an upload that went through.
+                MainForm.TheMainForm.show_baloon("", "Raport o powstałym błędzie został wysłany do producenta aplikacji.\nSkontaktuj się z producentem aplikacji odnośnie dalszych wskazówek");
+                Thread.Sleep(10000); 
+                clear_log();
            }
            catch { }
-            // This message and the log clearing happen even when the upload failed, because the
-            // catch above is empty.
-            MainForm.TheMainForm.show_baloon("", "Raport o powstałym błędzie został wysłany do producenta aplikacji.\nSkontaktuj się z producentem aplikacji odnośnie dalszych wskazówek");
-            Thread.Sleep(10000); 
-             clear_log();
         }
 		
         /// <summary>
@@ -722,7 +727,7 @@ namespace LanveRen
                 try
                 {
                     System.IO.Directory.CreateDirectory("_error_log");
-                    File.CreateText("_error_log/_errorlog.log");
+                    File.CreateText("_error_log/_errorlog.log").Close();
                 }
                 catch
                 {
@@ -842,13 +847,13 @@ namespace LanveRen
             {
                 if (!File.Exists(file))
                 {
-                    File.Create(file);
+                    File.Create(file).Close();
                 }
                 else
                 {
                     Byte[] d = encoding.GetBytes(data);
 
-                    FileStream write_data = new FileStream(file, FileMode.OpenOrCreate, FileAccess.Write);
+                    FileStream write_data = new FileStream(file, FileMode.Create, FileAccess.Write);
                     // write data to the file	
                     write_data.Write(d, 0, d.Length);
 
@@ -894,7 +899,7 @@ namespace LanveRen
                 if (!File.Exists("_log/_memory.log"))
                 {
 
-                    File.Create("_log/_memory.log");
+                    File.Create("_log/_memory.log").Close();
                 }
                 else
                 {

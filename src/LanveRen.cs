@@ -17,15 +17,17 @@ namespace LanveRen
 		public bool check(string name)
 		{
 			bool ret = false;
+			lanveren_is_run = 0;
+			int self = Process.GetCurrentProcess().Id;
 			Process[] l = Process.GetProcesses();
 			for (int i = 0; i < l.Length; i++)
 				{
-					if (l[i].ProcessName.ToString().ToLower() == name)
+					if (l[i].Id != self && l[i].ProcessName.ToString().ToLower() == name)
 					{
 						lanveren_is_run++;
 					}
 				}
-			if (lanveren_is_run >1)
+			if (lanveren_is_run >0)
 			{
 				ret = true;
 			}
@@ -226,12 +228,19 @@ namespace LanveRen
 			downloaded_file = file;
 			
 			HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
-			System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse();
-			System.IO.Stream s = res.GetResponseStream();
+			using (System.Net.HttpWebResponse res = (System.Net.HttpWebResponse)req.GetResponse())
+			using (System.IO.Stream s = res.GetResponseStream())
+			{
     		Byte[] buffer = ReadStream(s, int.Parse(res.ContentLength.ToString()));
-    		FileStream fs = File.Create(file);
+    		if (buffer == null)
+    		{
+    			throw new IOException("Nie pobrano pliku " + url);
+    		}
+    		using (FileStream fs = File.Create(file))
+    		{
      		fs.Write(buffer, 0, buffer.Length);
-     		fs.Close();
+    		}
+			}
      		
 		}
 		
@@ -286,7 +295,7 @@ namespace LanveRen
              		}
              		ms.Write(buffer, 0, read);
              		proc = ms.Length;
-             		curr_pos=(int.Parse(ms.Length.ToString())*100)/length;
+             		curr_pos=(int)((ms.Length*100)/length);
 					
          		}
      		}

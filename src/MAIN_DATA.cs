@@ -32,7 +32,9 @@ namespace LanveRen
 			string all = null;
 			IniFile ini = new IniFile(Environment.GetFolderPath(System.Environment.SpecialFolder.System) + "\\" + ini_name + ".ini");
 			all = ini.IniReadValue(section, what);
-            return Int32.Parse(all.ToString());
+			int ret = 0;
+			Int32.TryParse(all, out ret);
+            return ret;
 		}
 
 		public void save(string what, string val)

@@ -110,15 +110,14 @@ namespace LanveRen
 				newStream.Close();
 
 				// Get the response.
-				HttpWebResponse myResponse = (HttpWebResponse)myRequest.GetResponse();
-
-				StreamReader myStreamReader = new StreamReader(myResponse.GetResponseStream(),Encoding.GetEncoding("ISO-8859-2"));
+				using (HttpWebResponse myResponse = (HttpWebResponse)myRequest.GetResponse())
+				using (StreamReader myStreamReader = new StreamReader(myResponse.GetResponseStream(),Encoding.GetEncoding("ISO-8859-2")))
+				{
 				String strMessage = myStreamReader.ReadToEnd();
-				myStreamReader.Close();
 				this.getResponse = strMessage.ToString();
-				myResponse.Close();
 
 				strMessage = "";
+				}
 			}
 			catch (System.Net.WebException e)
 			{

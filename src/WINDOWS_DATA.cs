@@ -18,8 +18,9 @@ namespace LanveRen
                     string query = "Select Name from Win32_OperatingSystem";
                     string s_INI_PLATFORM = null;
                     string[] strNazwa;
-                    ManagementObjectSearcher searcher = new ManagementObjectSearcher(query);
-                    foreach (ManagementObject winOs in searcher.Get())
+                    using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(query))
+                    using (ManagementObjectCollection found = searcher.Get())
+                    foreach (ManagementObject winOs in found)
                     {
                         s_INI_PLATFORM = winOs["Name"] as String;
                     }
