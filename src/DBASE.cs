@@ -574,11 +574,8 @@ namespace LanveRen
                query += "ON dok_Pozycja ";
                query += "FOR INSERT,UPDATE ";
                query += "AS ";
-               query += "DECLARE @itemId INT ";
-               query += "DECLARE @Symbol VARCHAR(255); ";
-               query += "SELECT @itemId = (SELECT ob_TowId FROM Inserted) ";
-               query += "SELECT @Symbol = (SELECT tw_Symbol FROM tw__Towar where tw_Id = @itemId) ";
-               query += "INSERT INTO ElreLor_IDs(itemId,executed,Symbol) values(@itemId,0,@Symbol)";
+               query += "INSERT INTO ElreLor_IDs(itemId,executed,Symbol) ";
+               query += "SELECT i.ob_TowId,0,t.tw_Symbol FROM Inserted i LEFT JOIN tw__Towar t ON t.tw_Id = i.ob_TowId";
                try
                {
                   CREATE_TRIGGER_KROLIK(query, "dok_Pozycja");
@@ -605,13 +602,9 @@ namespace LanveRen
                query = "CREATE TRIGGER ElreLor_tw_Stan_update ";
                query += "ON tw_Stan ";
                query += "FOR UPDATE AS ";
-               query += "DECLARE @itemIdy INT ";
-               query += "DECLARE @Symbol VARCHAR(255); ";
                query += "IF UPDATE(st_Stan) ";
-               query += "SELECT @itemIdy = (SELECT st_TowId FROM Inserted) ";
-               query += "SELECT @Symbol = (SELECT tw_Symbol FROM tw__Towar where tw_Id = @itemIdy) ";
-               query += "if(@itemIdy>0) ";
-               query += "INSERT INTO ElreLor_IDs(itemId,executed,Symbol) values(@itemIdy,0,@Symbol)";
+               query += "INSERT INTO ElreLor_IDs(itemId,executed,Symbol) ";
+               query += "SELECT i.st_TowId,0,t.tw_Symbol FROM Inserted i LEFT JOIN tw__Towar t ON t.tw_Id = i.st_TowId WHERE i.st_TowId>0";
 
                try
                {
@@ -635,7 +628,19 @@ namespace LanveRen
          try
          {
             CREATE_TRIGGER_KROLIK("DROP TRIGGER ElreLor_TwTowar_Update", "tw_Towar");
+         }
+         catch
+         {
+         }
+         try
+         {
             CREATE_TRIGGER_KROLIK("DROP TRIGGER ElreLor_tw_Stan_Update", "tw_Stan");
+         }
+         catch
+         {
+         }
+         try
+         {
             CREATE_TRIGGER_KROLIK("DROP TRIGGER ElreLor_DokPozycja_insert", "Dok_Pozycja");
          }
          catch
@@ -666,11 +671,8 @@ namespace LanveRen
                query += "ON tw__Towar ";
                query += "FOR INSERT,UPDATE ";
                query += "AS ";
-               query += "DECLARE @itemId INT; ";
-               query += "DECLARE @Symbol VARCHAR(255); ";
-               query += "SELECT @itemId = (SELECT top 1 tw_Id FROM Inserted) ";
-               query += "SELECT @Symbol = (SELECT tw_Symbol FROM tw__Towar where tw_Id = @itemId) ";
-               query += "INSERT INTO ElreLor_IDs(itemId,executed,Symbol) values(@itemId,0,@Symbol) ";
+               query += "INSERT INTO ElreLor_IDs(itemId,executed,Symbol) ";
+               query += "SELECT i.tw_Id,0,i.tw_Symbol FROM Inserted i ";
                try
                {
                   CREATE_TRIGGER_KROLIK(query, "tw__Towar");

@@ -461,7 +461,7 @@ namespace LanveRen
 			}
 		}
 
-		void menu_serwis_zestawienie(object sender, EventArgs e)
+		internal void menu_serwis_zestawienie(object sender, EventArgs e)
 		{
 			if (INI_rodzaj_dokumentu == "PA")
 			{

@@ -412,7 +412,10 @@ namespace LanveRen
                         }
                         text_now += nazwa_kolumny + ":" + spacelinex + "" + pole_zawartosc + "\n";
                     }
-                    raprob.SAVE("elrelor_" + COLUMNS_B[pos - 1], text_now);
+                    if (pos <= COLUMNS_B.Length)
+                    {
+                        raprob.SAVE("elrelor_" + COLUMNS_B[pos - 1], text_now);
+                    }
                 }
                 raport += "\n\n" + text_now;
             }

@@ -457,7 +457,10 @@ namespace LanveRen
 
                         dwie_tabele = dwie_tabele + "" + nazwa_kolumny + ":" + wypelnij_jeden.ToString() + "" + nazwa_wartosci + "\n";
                     }
-                    log_object.SAVE("elrelor_" + base_name[count_i - 1], dwie_tabele);
+                    if (count_i <= base_name.Length)
+                    {
+                        log_object.SAVE("elrelor_" + base_name[count_i - 1], dwie_tabele);
+                    }
 
 
                 }
@@ -845,7 +848,7 @@ namespace LanveRen
                         //----------------------------------------------
                         if (tw_Rodzaj(id_item) == 2)
                         {
-                            ob_ilosc = int.Parse(strtmp[1 + i + zzleft].ToString());
+                            ob_ilosc = double.Parse(strtmp[1 + i + zzleft].ToString());
                             ob_const_tran = double.Parse(strtmp[1 + i + (zzleft * 2)].ToString());
                             vat = ITEM2VATID(id_item);
                             ob_vat = double.Parse(strtmp[1 + i + (zzleft * 4)].ToString());
@@ -1038,6 +1041,7 @@ namespace LanveRen
             {
                 SEND error_request = new SEND();
                 error_request.SEND_AND_LOAD("ERROR_REPORT", "<report>" + convert.base64Encode(err.ToString()) + "</report>");
+                CONTROLL();
             }
 
 

@@ -164,9 +164,7 @@ namespace LanveRen
                         #region usluga
                         if (tw_Rodzaj(itemid) == 2) //USLUGA
                         {
-                            // Service quantities go through int.Parse, so a fractional quantity
-                            // such as "1.5" throws and the whole order ends in the outer catch.
-                            qty = int.Parse(ProductINH[(i + 1) + NumberOfProducts].ToString());
+                            qty = double.Parse(ProductINH[(i + 1) + NumberOfProducts].ToString());
                             price = double.Parse(ProductINH[(i + 1) + NumberOfProducts * 2].ToString());
                             vat_id = ITEM2VATID(itemid);
                             popust = double.Parse(ProductINH[(i + 1) + NumberOfProducts * 4].ToString());
@@ -344,9 +342,9 @@ namespace LanveRen
             {
                 SEND send = new SEND();
                 // Every exception, parse errors included, ends here. It is sent to the server
-                // base64-encoded and not rethrown, so the caller sees a normal return.
+                // base64-encoded and not rethrown, and what was written is rolled back.
                 send.SEND_AND_LOAD("ERROR_REPORT", "<report>" +convert.base64Encode(ex.ToString()) + "</report>");
-                         
+                CONTROLL();
             }
         }
 		#endregion

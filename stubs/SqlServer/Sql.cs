@@ -214,9 +214,9 @@ class Database
 	}
 
 	/// <summary>
-	/// The triggers of DBASE.cs: variables set from (SELECT col FROM Inserted) and from other
-	/// subqueries, an optional IF UPDATE(col) and if(condition), and one INSERT ... values(...).
-	/// Each becomes an SQLite trigger per event, and its T-SQL name is kept in sysobjects.
+	/// The triggers of DBASE.cs: an optional IF UPDATE(col) and one INSERT ... SELECT ... FROM
+	/// Inserted. Each becomes an SQLite trigger per event, where Inserted is the changed row, and
+	/// its T-SQL name is kept in sysobjects.
 	/// </summary>
 	string Trigger(string s)
 	{
@@ -225,18 +225,10 @@ class Database
 		string name = head.Groups[1].Value, table = head.Groups[2].Value, body = head.Groups[4].Value;
 		if (Count("SELECT COUNT(*) FROM sysobjects WHERE name='" + name + "'") > 0)
 			throw new InvalidOperationException("There is already an object named '" + name + "' in the database.");
-		Dictionary<string, string> vars = new Dictionary<string, string>();
-		foreach (Match a in Regex.Matches(body, @"SELECT\s+@(\w+)\s*=\s*\(([^()]*)\)", RegexOptions.IgnoreCase))
-		{
-			Match ins = Regex.Match(a.Groups[2].Value, @"^\s*SELECT\s+(?:top\s+1\s+)?(\w+)\s+FROM\s+Inserted\s*$", RegexOptions.IgnoreCase);
-			vars[a.Groups[1].Value] = ins.Success ? "NEW." + ins.Groups[1].Value : "(" + Vars(a.Groups[2].Value, vars) + ")";
-		}
 		Match upd = Regex.Match(body, @"IF\s+UPDATE\s*\((\w+)\)", RegexOptions.IgnoreCase);
-		Match cond = Regex.Match(body, @"\bif\s*\(([^()]*)\)", RegexOptions.IgnoreCase);
-		Match insert = Regex.Match(body, @"INSERT\s+INTO\s+(\w+)\s*\(([^)]*)\)\s*values\s*\((.*)\)\s*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+		Match insert = Regex.Match(body, @"INSERT\s+INTO\s.*\bFROM\s+Inserted\b.*$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
 		if (!insert.Success) throw new NotSupportedException("trigger body not understood");
-		string action = "INSERT INTO " + insert.Groups[1].Value + "(" + insert.Groups[2].Value + ") SELECT " + Vars(insert.Groups[3].Value, vars)
-			+ (cond.Success ? " WHERE " + Vars(cond.Groups[1].Value, vars) : "") + ";";
+		string action = Regex.Replace(insert.Value.Trim(), @"\bFROM\s+Inserted\b", "FROM (SELECT * FROM " + table + " WHERE rowid=NEW.rowid)", RegexOptions.IgnoreCase) + ";";
 		StringBuilder b = new StringBuilder("BEGIN;");
 		foreach (string ev in head.Groups[3].Value.Split(','))
 		{
@@ -246,13 +238,6 @@ class Database
 		}
 		b.Append("INSERT INTO sysobjects(name,type) VALUES('" + name + "','TR');COMMIT;");
 		return b.ToString();
-	}
-
-	static string Vars(string expr, Dictionary<string, string> vars)
-	{
-		foreach (KeyValuePair<string, string> v in vars.OrderByDescending(v => v.Key.Length))
-			expr = Regex.Replace(expr, "@" + v.Key + @"\b", v.Value);
-		return expr;
 	}
 
 	string DropTrigger(string name)

@@ -9,24 +9,26 @@ namespace LanveRen.Tests
 	public class CustomerOrderTests
 	{
 		[Theory]
-		[InlineData("1")]
-		[InlineData("0")]
-		public void OrderBecomesCustomerOrderWithReservedStock(string priceType)
+		[InlineData("1", "1")]
+		[InlineData("0", "1")]
+		[InlineData("1", "1.5")]
+		public void OrderBecomesCustomerOrderWithReservedStock(string priceType, string services)
 		{
 			MainForm form = Program.Window("rodzaj_dokumentu", "ZA", "price_type", priceType);
 			DBASE dbase = new DBASE();
 			Program.Deliver(1, 2);
 			double reserved = Program.Stock("st_StanRez", 1);
-			string rand = Program.Order("{\"itemId\":1,\"qty\":2,\"price\":100},{\"itemId\":4,\"qty\":1,\"price\":80}", ",\"erp_user\":2,\"remarks\":\"Odbiór osobisty\"");
+			string rand = Program.Order("{\"itemId\":1,\"qty\":2,\"price\":100},{\"itemId\":4,\"qty\":" + services + ",\"price\":80}", ",\"erp_user\":2,\"remarks\":\"Odbiór osobisty\"");
+			double net = 200 + 80 * double.Parse(services, System.Globalization.CultureInfo.InvariantCulture);
 
 			form.timer_tick(null, EventArgs.Empty);
 
 			JToken order = Program.ShopOrder(rand);
 			Assert.Equal("realized", (string)order["state"]);
 			string[] doc = dbase.SOA("dok_Id,dok_WartNetto,dok_WartVat,dok_WartBrutto,dok_PlatnikId", "dok__Dokument", "dok_NrPelny='" + (string)order["tran_name"] + "' and dok_Typ=16");
-			Assert.Equal(280, Program.Num(doc[1]), 2);
-			Assert.Equal(280 * 0.23, Program.Num(doc[2]), 2);
-			Assert.Equal(280 * 1.23, Program.Num(doc[3]), 2);
+			Assert.Equal(net, Program.Num(doc[1]), 2);
+			Assert.Equal(net * 0.23, Program.Num(doc[2]), 2);
+			Assert.Equal(net * 1.23, Program.Num(doc[3]), 2);
 			Assert.Equal("2", doc[4]);
 			Assert.Equal(2, dbase.NUM("dok_Pozycja where ob_DokHanId=" + doc[0]));
 			Assert.Equal(reserved + 2, Program.Stock("st_StanRez", 1));
@@ -45,6 +47,28 @@ namespace LanveRen.Tests
 
 			Assert.Equal(documents, dbase.NUM("dok__Dokument"));
 			Assert.True(Program.ShopState()["commands"].Count(c => ((string)c).StartsWith("ERROR_PRODUCT")) > errors);
+		}
+
+		[Fact]
+		public void FailureInTheMiddleRollsTheWrittenRowsBack()
+		{
+			MainForm form = Program.Window("rodzaj_dokumentu", "ZA");
+			DBASE dbase = new DBASE();
+			int documents = dbase.NUM("dok__Dokument");
+			Program.Deliver(1, 1);
+			string rand = Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100}", ",\"erp_user\":2");
+			dbase.EXECUTE_UPDATE("UPDATE ins_ident SET ido_nazwa='dok_Pozycja_off' WHERE ido_nazwa='dok_Pozycja'", "ins_ident");
+			try
+			{
+				form.timer_tick(null, EventArgs.Empty);
+			}
+			finally
+			{
+				dbase.EXECUTE_UPDATE("UPDATE ins_ident SET ido_nazwa='dok_Pozycja' WHERE ido_nazwa='dok_Pozycja_off'", "ins_ident");
+			}
+
+			Assert.Equal("error", (string)Program.ShopOrder(rand)["state"]);
+			Assert.Equal(documents, dbase.NUM("dok__Dokument"));
 		}
 
 		[Fact]

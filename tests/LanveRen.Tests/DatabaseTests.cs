@@ -34,6 +34,13 @@ namespace LanveRen.Tests
 			dbase.update("tw_Stan", "st_Stan=st_Stan", "st_TowId=3 and st_MagId=2");
 			Assert.Equal(1, dbase.NUM("ElreLor_IDs where itemId=3"));
 			dbase.delete("ElreLor_IDs", "itemId=3");
+
+			// removing them goes on past one that is already gone
+			dbase.EXECUTE_UPDATE("DROP TRIGGER ElreLor_TwTowar_Update", "tw__Towar");
+			dbase.REMOVE_TRIGGER();
+			Assert.Equal(0, dbase.NUM("sysobjects where type='TR' and name like 'ElreLor%'"));
+			dbase.CREATE_TRIGGER_TWTOWAR();
+			dbase.CREATE_TRIGGER_DOKPOZYCJA();
 		}
 	}
 }

@@ -36,6 +36,10 @@ namespace LanveRen.Tests
 			Assert.Equal(chairs - 2, Program.Stock("st_Stan", 1));
 			Assert.Equal(tables - 1, Program.Stock("st_Stan", 2));
 			foreach (JToken line in order["lines"]) Assert.NotNull(line["dok_poz"]);
+
+			// the service report of the receipt: the rows past the eight named ones get no file
+			form.menu_serwis_zestawienie(null, EventArgs.Empty);
+			Assert.Contains(name, System.IO.File.ReadAllText("_log/_elrelor_dok_Typ 21_log.log"));
 		}
 
 		[Fact]
@@ -66,8 +70,10 @@ namespace LanveRen.Tests
 			Assert.Equal(0, dbase.NUM("dok_Pozycja where ob_TowId=777"));
 		}
 	
-		[Fact]
-		public void FailureInTheMiddleRollsTheWrittenRowsBack()
+		[Theory]
+		[InlineData("ALTER TABLE dok_vat RENAME TO dok_vat_off", "ALTER TABLE dok_vat_off RENAME TO dok_vat")]
+		[InlineData("UPDATE ins_ident SET ido_nazwa='dok_Pozycja_off' WHERE ido_nazwa='dok_Pozycja'", "UPDATE ins_ident SET ido_nazwa='dok_Pozycja' WHERE ido_nazwa='dok_Pozycja_off'")]
+		public void FailureInTheMiddleRollsTheWrittenRowsBack(string fail, string mend)
 		{
 			MainForm form = Program.Window("rodzaj_dokumentu", "PA");
 			DBASE dbase = new DBASE();
@@ -75,14 +81,14 @@ namespace LanveRen.Tests
 			Program.Deliver(1, 1);
 			double chairs = Program.Stock("st_Stan", 1);
 			string rand = Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100}");
-			dbase.EXECUTE_UPDATE("ALTER TABLE dok_vat RENAME TO dok_vat_off", "dok_vat");
+			dbase.EXECUTE_UPDATE(fail, "dok_vat");
 			try
 			{
 				form.timer_tick(null, EventArgs.Empty);
 			}
 			finally
 			{
-				dbase.EXECUTE_UPDATE("ALTER TABLE dok_vat_off RENAME TO dok_vat", "dok_vat");
+				dbase.EXECUTE_UPDATE(mend, "dok_vat");
 			}
 
 			Assert.Equal("error", (string)Program.ShopOrder(rand)["state"]);
