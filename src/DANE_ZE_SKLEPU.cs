@@ -244,11 +244,12 @@ namespace LanveRen
 				int value = checked(this.get_data_count * 100 / int.Parse(array2[5].ToString()) + 1);
 				MainForm.TheMainForm.icon.display("Pobieranie:" + value.ToString() + "%");
 				this.LIST_ADD(array[0].ToString());
+				// The fourth field, the buyer, goes to the list's fifth column.
+				MainForm.TheMainForm.listView1.Items[MainForm.TheMainForm.listView1.Items.Count - 1].SubItems.Add(array2[3]);
 				this.get_data_count = checked(this.get_data_count + 1);
 				// One request per record, and each step calls itself, so recursion depth grows
-				// with the record count. get_data_count is reset to 0 only when the total is
-				// reached. If a request fails partway, the count stays where it stopped, and the
-				// next call neither rebuilds the list nor starts from zero.
+				// with the record count. get_data_count is reset to 0 when the total is reached,
+				// and when a request fails partway, so the next call starts from zero.
 				if (this.get_data_count != int.Parse(array2[5].ToString()))
 				{
 					this.get_data(what);
@@ -261,6 +262,7 @@ namespace LanveRen
 			}
 			catch
 			{
+				this.get_data_count = 0;
 			}
 		}
 

@@ -412,6 +412,7 @@ namespace LanveRen
 
       /// <summary>
       /// Zwraca wiele obiektów z zapytania SELECT, lecz pobiera je z pierwszego rzêdu
+      /// (puste, gdy nie ma wiersza, jak w SO)
       /// </summary>
       public string[] SOA(string obj, string from, string where)
       {
@@ -422,7 +423,14 @@ namespace LanveRen
          array = new string[sql.Length];
          for (int i = 0; i < sql.Length; i++)
          {
-            array[i] = ds.Tables[from].Rows[0][sql[i]].ToString();
+            try
+            {
+               array[i] = ds.Tables[from].Rows[0][sql[i]].ToString();
+            }
+            catch
+            {
+               array[i] = "";
+            }
          }
          return array;
       }

@@ -22,9 +22,16 @@ namespace LanveRen
 			Process[] l = Process.GetProcesses();
 			for (int i = 0; i < l.Length; i++)
 				{
+					try
+					{
 					if (l[i].Id != self && l[i].ProcessName.ToString().ToLower() == name)
 					{
 						lanveren_is_run++;
+					}
+					}
+					catch (InvalidOperationException)
+					{
+						// the process ended after the list was read
 					}
 				}
 			if (lanveren_is_run >0)
@@ -43,9 +50,16 @@ namespace LanveRen
 			Process[] l = Process.GetProcesses();
 			for (int i = 0; i < l.Length; i++)
 				{
+					try
+					{
 					if (l[i].ProcessName.ToString().ToLower() == "qu_monitor")
 					{
 						l[i].Kill();
+					}
+					}
+					catch (InvalidOperationException)
+					{
+						// the process ended after the list was read
 					}
 				}
 		}

@@ -308,6 +308,7 @@ namespace LanveRen
 				MainForm.TheMainForm.show_baloon("","Aktualny program LANVEREN nie jest kompatybilny z Twoim sklepem. Skontaktuj się z dystrybutorem aplikacji");
 				Thread.Sleep(10);
 				MainForm.TheMainForm.Close();
+				return;
 			}
 			
 			try

@@ -668,6 +668,11 @@ namespace LanveRen
         public void prepare_data()
         {
             string[] xxx = dbase.SOA("tw_SklepInternet,tw_Nazwa,tw_Rodzaj", "tw__Towar", "tw_Id='" + itemId + "'");
+            // The row may be gone, or the select failed, since UPDATE found it.
+            if (xxx[0] == "")
+            {
+                return;
+            }
             bool towar_aktywny = bool.Parse(xxx[0].ToString());
             string itemName = xxx[1];
             int tw_rodzaj = int.Parse(xxx[2].ToString());
@@ -685,13 +690,13 @@ namespace LanveRen
                     StepDisplay(5, "Sprawdzanie nazwy");
                     DateTime time_top = System.DateTime.Now;
                     LogNow("Sprawdzanie czy nazwa jest zgodna");
-                    Send("CHECK_NAME", "<name>" + itemName + "</name>");
+                    Send("CHECK_NAME", "<name>" + Uri.EscapeDataString(itemName) + "</name>");
                     LogNow("Koniec sprawdzania zgodnosci nazwy");
                     // A name mismatch stops the update only for tw_Rodzaj 1; other kinds continue
                     // despite the error count.
                     if (update_towar_error > 0 && tw_rodzaj == 1)
                     {
-                        Send("ERROR_NAME", "<itemId>" + itemId.ToString() + "</itemId><name>" + itemName + "</name><tw_rodzaj>" + tw_rodzaj + "</tw_rodzaj>");
+                        Send("ERROR_NAME", "<itemId>" + itemId.ToString() + "</itemId><name>" + Uri.EscapeDataString(itemName) + "</name><tw_rodzaj>" + tw_rodzaj + "</tw_rodzaj>");
                         LogNow("Nazwa niezgodna , blad aktualizacji");
                         log.save_error_log("Bledna nazwa towaru");
                         
@@ -1009,9 +1014,15 @@ namespace LanveRen
                         try
                         {
                             clientinternet.Login();
-                            clientinternet.BinaryMode = true;
-                            clientinternet.Upload("_pic/" + itemId.ToString() + "_" + x.ToString() + ".jpg", false);
-                            clientinternet.Close();
+                            try
+                            {
+                                clientinternet.BinaryMode = true;
+                                clientinternet.Upload("_pic/" + itemId.ToString() + "_" + x.ToString() + ".jpg", false);
+                            }
+                            finally
+                            {
+                                clientinternet.Close();
+                            }
                             send.SEND_AND_LOAD("UPDATE_8", "<pic>" + itemId.ToString() + "</pic><x>" + x + "</x>");
                             // A rejected or failed upload deletes the stored fingerprint, so the
                             // next run treats the photos as changed and sends them again.
@@ -1123,7 +1134,7 @@ namespace LanveRen
                         for (int x = 0; x < rows; x++)
                         {
                             byte[] thumbnail1 = (byte[])dbase.dax().Tables["tw_ZdjecieTw"].Rows[x]["zd_Zdjecie"];
-                            FileStream fileOnDisk1 = new FileStream("_pic/" + itemId.ToString() + "_" + x.ToString() + ".jpg", FileMode.OpenOrCreate, FileAccess.Write);
+                            FileStream fileOnDisk1 = new FileStream("_pic/" + itemId.ToString() + "_" + x.ToString() + ".jpg", FileMode.Create, FileAccess.Write);
                             fileOnDisk1.Write(thumbnail1, 0, thumbnail1.Length);
                             fileOnDisk1.Flush();
                             fileOnDisk1.Close();
@@ -1304,8 +1315,14 @@ namespace LanveRen
                                             FtpClient clientinternet = new FtpClient(FTP_host, crypting.crypt_data.decode(FTP_user), crypting.crypt_data.decode(FTP_pass), FTP_patch + "/_opisy");
                                             
                                             clientinternet.Login();
-                                            clientinternet.Upload("_opis/" + itemId.ToString() + ".html", false);
-                                            clientinternet.Close();
+                                            try
+                                            {
+                                                clientinternet.Upload("_opis/" + itemId.ToString() + ".html", false);
+                                            }
+                                            finally
+                                            {
+                                                clientinternet.Close();
+                                            }
                                         }
                                         catch (Exception eee)
                                         {
@@ -1831,8 +1848,8 @@ namespace LanveRen
                     {
                         double magx_avl = double.Parse(dbase.dax().Tables["tw_Stan"].Rows[x][0].ToString()) * magazyn_JednMiarySprz;
                         double magx_avl_rez = double.Parse(dbase.dax().Tables["tw_Stan"].Rows[x][1].ToString()) * magazyn_JednMiarySprz;
-                        int avl_wh_xx = int.Parse(magx_avl.ToString());
-                        int avl_wz_xx = int.Parse(magx_avl_rez.ToString());
+                        int avl_wh_xx = (int)magx_avl;
+                        int avl_wz_xx = (int)magx_avl_rez;
                         avl = avl + (avl_wh_xx - avl_wz_xx);
                     }
                     catch

@@ -176,7 +176,7 @@ namespace LanveRen
                                 "<nazwisko>" + nazwisko_zastap + "</nazwisko>";
 			log("export data"+PA_INH);
 			SEND send = new SEND();
-			send.SEND_AND_LOAD("INSERT_USER",PA_INH);
+			send.SEND_AND_LOAD("INSERT_USER",Uri.EscapeDataString(PA_INH));
 			MainForm.TheMainForm.show_baloon("user_upd",nazwa);
 
 			log("Exportowanie uzytkownika:"+userId);

@@ -198,6 +198,7 @@ namespace LanveRen
 			Process proc = new Process();
 			proc.StartInfo.FileName = "elrelor_server_update.exe";
          	proc.Start(); 
+			proc.Dispose();
 			timer_update.Enabled = true;
 		}
 

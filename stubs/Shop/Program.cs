@@ -98,7 +98,7 @@ class Shop
 	{
 		switch (path)
 		{
-			case "/subiekt_panel.php": return Panel(Uri.UnescapeDataString(query));
+			case "/subiekt_panel.php": return Panel("serialize_data=" + Param(query, "serialize_data"));
 			case "/state": type = "application/json"; return state.ToJsonString(new JsonSerializerOptions { WriteIndented = true });
 			case "/order": return NewOrder(JsonNode.Parse(body).AsObject());
 			case "/customer": return NewCustomer(JsonNode.Parse(body).AsObject());

@@ -19,13 +19,13 @@ namespace LanveRen.Tests
 			DBASE dbase = new DBASE();
 			string id = (60 + DateTime.Now.Second % 30).ToString() + DateTime.Now.Millisecond;
 			dbase.insert("kh__Kontrahent", "kh_Id,kh_Symbol,kh_Rodzaj,kh_EMail,kh_IdGrupa,kh_Zablokowany,kh_OdbDet,kh_Osoba", id + ",'ZIELINSKI" + id + "',0,'z" + id + "@example.com',1,0,0,1");
-			dbase.insert("adr__Ewid", "adr_Id,adr_IdObiektu,adr_TypAdresu,adr_Symbol,adr_Nazwa,adr_NIP,adr_IdWojewodztwo", id + "," + id + ",1,'ZIELINSKI" + id + "','Anna Zielińska','111222" + id + "',7");
+			dbase.insert("adr__Ewid", "adr_Id,adr_IdObiektu,adr_TypAdresu,adr_Symbol,adr_Nazwa,adr_NIP,adr_IdWojewodztwo", id + "," + id + ",1,'ZIELINSKI" + id + "','Anna & Jan Zielińscy','111222" + id + "',7");
 
 			for (int i = 0; i < 6 && InShop(id) == 0; i++) form.timer_tick(null, EventArgs.Empty);
 			form.timer_tick(null, EventArgs.Empty);
 
 			Assert.Equal(1, InShop(id));
-			Assert.Equal("Anna Zielińska", (string)Program.ShopState()["erp_customers"].First(c => (string)c["a"] == id)["c"]);
+			Assert.Equal("Anna & Jan Zielińscy", (string)Program.ShopState()["erp_customers"].First(c => (string)c["a"] == id)["c"]);
 			Assert.Equal("mazowieckie", (string)Program.ShopState()["erp_customers"].First(c => (string)c["a"] == id)["l"]);
 			Assert.Equal(1, dbase.NUM("ElreLor_user where kh_Id=" + id));
 		}

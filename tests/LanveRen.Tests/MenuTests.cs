@@ -18,13 +18,14 @@ namespace LanveRen.Tests
 		{
 			MainForm form = Program.Window();
 			string name = "Zakup " + DateTime.Now.Ticks;
-			Program.Order("{\"itemId\":777,\"qty\":3,\"price\":12.5,\"name\":\"" + name + "\"}");
+			Program.Order("{\"itemId\":777,\"qty\":3,\"price\":12.5,\"name\":\"" + name + "\"}", ",\"buyer\":\"Jan Kupiec\"");
 
 			form.menu_transakcje(null, EventArgs.Empty);
 
 			ListViewItem row = form.listView1.Items.Cast<ListViewItem>().Single(r => r.SubItems[1].Text == name);
 			Assert.Equal("12,5", row.SubItems[2].Text);
 			Assert.Equal("3", row.SubItems[3].Text);
+			Assert.Equal("Jan Kupiec", row.SubItems[4].Text);
 			Assert.Equal(Program.ShopState()["orders"].Sum(o => o["lines"].Count()), form.listView1.Items.Count);
 		}
 

@@ -29,6 +29,7 @@ namespace LanveRen.Tests
 			dbase.delete("ElreLor_description", "itemId=1");
 			File.Delete(Ftp + "_pic/1_0.jpg");
 			File.Delete(Ftp + "_opisy/1.html");
+			File.WriteAllBytes("_pic/1_0.jpg", new byte[1000]);
 			dbase.update("tw__Towar", "tw_Nazwa='Krzesło dębowe " + DateTime.Now.Ticks + "'", "tw_Id=1");
 			dbase.update("tw_Cena", "tc_CenaNetto1=111.5", "tc_IdTowar=1");
 			dbase.update("tw_Stan", "st_Stan=st_Stan+1", "st_TowId=1 and st_MagId=1");
@@ -43,7 +44,7 @@ namespace LanveRen.Tests
 			Assert.Equal(stock.ToString(), (string)p["avl"]);
 			Assert.True((bool)p["active"]);
 			Assert.Equal(0, dbase.NUM("ElreLor_IDs where itemId=1"));
-			Assert.True(File.Exists(Ftp + "_pic/1_0.jpg"));
+			Assert.Equal(22, new FileInfo(Ftp + "_pic/1_0.jpg").Length);
 			Assert.Contains("Krzesło dębowe", File.ReadAllText(Ftp + "_opisy/1.html"));
 		}
 
@@ -87,14 +88,14 @@ namespace LanveRen.Tests
 		[Fact]
 		public void EachProductInOneTickCarriesOnlyItsOwnValues()
 		{
-			MainForm form = Program.Window("upd7", "False");
+			MainForm form = Program.Window("upd7", "False", "state_mag_recount", "True");
 			DBASE dbase = new DBASE();
 			int off = 5000 + (int)(DateTime.Now.Ticks / 10000000 % 100000) * 2, on = off + 1;
 			foreach (int id in new[] { off, on })
 			{
 				dbase.insert("tw__Towar", "tw_Id,tw_Symbol,tw_Nazwa,tw_Rodzaj,tw_SklepInternet,tw_IdGrupa,tw_IdVatSp,tw_IdProducenta,tw_Pole1,tw_Charakter", id + ",'T" + id + "','Towar " + id + "',1," + (id == on ? 1 : 0) + ",1,100,1,'pole',''");
 				dbase.insert("tw_Cena", "tc_IdTowar,tc_CenaNetto1,tc_CenaBrutto1", id + ",10,12.3");
-				dbase.insert("tw_Stan", "st_TowId,st_MagId,st_Stan,st_StanRez", id + ",1,4,0");
+				dbase.insert("tw_Stan", "st_TowId,st_MagId,st_Stan,st_StanRez", id + ",1,4.5,0");
 			}
 			int doc = Program.NextId("dok__Dokument");
 			dbase.insert("dok__Dokument", "dok_Id,dok_Typ,dok_MagId", doc + ",21,1");
@@ -107,6 +108,7 @@ namespace LanveRen.Tests
 			JToken p = Product(on);
 			Assert.Equal("0", (string)p["nfs"]);
 			Assert.Equal("5", (string)p["all_avl"]);
+			Assert.Equal("4", (string)p["avl"]);
 			Assert.Null(p["tw_Charakter"]);
 			Assert.Null(p["tw_Pole1"]);
 		}
