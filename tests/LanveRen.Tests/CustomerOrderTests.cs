@@ -57,15 +57,7 @@ namespace LanveRen.Tests
 			int documents = dbase.NUM("dok__Dokument");
 			Program.Deliver(1, 1);
 			string rand = Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100}", ",\"erp_user\":2");
-			dbase.EXECUTE_UPDATE("UPDATE ins_ident SET ido_nazwa='dok_Pozycja_off' WHERE ido_nazwa='dok_Pozycja'", "ins_ident");
-			try
-			{
-				form.timer_tick(null, EventArgs.Empty);
-			}
-			finally
-			{
-				dbase.EXECUTE_UPDATE("UPDATE ins_ident SET ido_nazwa='dok_Pozycja' WHERE ido_nazwa='dok_Pozycja_off'", "ins_ident");
-			}
+			Program.TickWith(form, Program.NoPositionCounter, Program.PositionCounterBack);
 
 			Assert.Equal("error", (string)Program.ShopOrder(rand)["state"]);
 			Assert.Equal(documents, dbase.NUM("dok__Dokument"));

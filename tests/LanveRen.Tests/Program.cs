@@ -110,6 +110,25 @@ namespace LanveRen.Tests
 			return id;
 		}
 
+		/// <summary>Takes the ERP's counter of dok_Pozycja away, so that a document fails after its header was written.</summary>
+		public const string NoPositionCounter = "UPDATE ins_ident SET ido_nazwa='dok_Pozycja_off' WHERE ido_nazwa='dok_Pozycja'";
+		public const string PositionCounterBack = "UPDATE ins_ident SET ido_nazwa='dok_Pozycja' WHERE ido_nazwa='dok_Pozycja_off'";
+
+		/// <summary>One sync tick with a change to the ERP database made before it and undone after it.</summary>
+		public static void TickWith(MainForm form, string change, string undo)
+		{
+			DBASE dbase = new DBASE();
+			dbase.EXECUTE_UPDATE(change, "ins_ident");
+			try
+			{
+				form.timer_tick(null, EventArgs.Empty);
+			}
+			finally
+			{
+				dbase.EXECUTE_UPDATE(undo, "ins_ident");
+			}
+		}
+
 		/// <summary>What the shop stand-in holds.</summary>
 		public static JObject ShopState()
 		{

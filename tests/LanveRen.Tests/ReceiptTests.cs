@@ -72,7 +72,7 @@ namespace LanveRen.Tests
 	
 		[Theory]
 		[InlineData("ALTER TABLE dok_vat RENAME TO dok_vat_off", "ALTER TABLE dok_vat_off RENAME TO dok_vat")]
-		[InlineData("UPDATE ins_ident SET ido_nazwa='dok_Pozycja_off' WHERE ido_nazwa='dok_Pozycja'", "UPDATE ins_ident SET ido_nazwa='dok_Pozycja' WHERE ido_nazwa='dok_Pozycja_off'")]
+		[InlineData(Program.NoPositionCounter, Program.PositionCounterBack)]
 		public void FailureInTheMiddleRollsTheWrittenRowsBack(string fail, string mend)
 		{
 			MainForm form = Program.Window("rodzaj_dokumentu", "PA");
@@ -81,15 +81,7 @@ namespace LanveRen.Tests
 			Program.Deliver(1, 1);
 			double chairs = Program.Stock("st_Stan", 1);
 			string rand = Program.Order("{\"itemId\":1,\"qty\":1,\"price\":100}");
-			dbase.EXECUTE_UPDATE(fail, "dok_vat");
-			try
-			{
-				form.timer_tick(null, EventArgs.Empty);
-			}
-			finally
-			{
-				dbase.EXECUTE_UPDATE(mend, "dok_vat");
-			}
+			Program.TickWith(form, fail, mend);
 
 			Assert.Equal("error", (string)Program.ShopOrder(rand)["state"]);
 			Assert.Equal(documents, dbase.NUM("dok__Dokument"));
