@@ -62,7 +62,7 @@ namespace LanveRen
             int nzf_Program = 8;
             // Single quotes are doubled so the document number can be used inside an SQL string
             // literal. A missing number becomes an empty string.
-            String nzf_NumerPelny = (dbase.SO("dok_NrPelny","dok__Dokument","dok_Id=" + iddokumentu + "") ?? "").Replace("'", "''");
+            String nzf_NumerPelny = EscapeSqlText(dbase.SO("dok_NrPelny","dok__Dokument","dok_Id=" + iddokumentu + ""));
 
             int nzf_Import = 0;
             String nzf_TypPrzelewu = "N";
@@ -328,7 +328,7 @@ namespace LanveRen
             int ob_DokMagLp = liczba_porzadkowa + 1;
             double ob_Ilosc = qty;
             double ob_IloscMag = qty;
-            String ob_jm = (JednostkaMiary(itemId) ?? "").Replace("'", "''");
+            String ob_jm = EscapeSqlText(JednostkaMiary(itemId));
             double ob_CenaMag = DOK_POZ_obCenaMag(qty,itemId,0);
             // The gross price adds the tax rate as a percentage. Example: price 100 at 23 gives
             // 123.

@@ -6,18 +6,6 @@ namespace LanveRen
     public partial class PARAGON
     {
         /// <summary>
-        /// Escapes text for the statements built below, which put values straight into the SQL
-        /// text.
-        /// </summary>
-        private static string SqlLiteral(string value)
-        {
-            // Doubles each apostrophe so the text can sit inside a single-quoted SQL literal: it's
-            // becomes it''s. Null is returned as null, and string concatenation then renders it as
-            // nothing between the quotes.
-            return value == null ? null : value.Replace("'", "''");
-        }
-
-        /// <summary>
         /// Builds one nz__Finanse row for document iddokumentu and returns its nzf_Id. The column
         /// list and value list are chosen by INI_wersja_subiekta and typ_dokumentu. When insert is
         /// not 1, the two strings are shown in a message box instead of being written. For a bank
@@ -59,7 +47,7 @@ namespace LanveRen
                     m = 1;
                     s = 3;
                     // Escaped because it is placed inside quotes as nzf_NumerPelny.
-                    x = SqlLiteral(DTCC_KASOWE());
+                    x = EscapeSqlText(DTCC_KASOWE());
                     y = 17;
                     aa = 0;
                     break;
@@ -119,7 +107,7 @@ namespace LanveRen
             // The full number of the source document (dok_NrPelny where dok_Id equals iddokumentu)
             // is written as nzf_Tytulem for both types. It is escaped because it sits inside
             // quotes. iddokumentu is an int and is appended without quotes.
-            string numer = SqlLiteral(dbase.SO("dok_NrPelny", "dok__Dokument", "dok_Id=" + iddokumentu));
+            string numer = EscapeSqlText(dbase.SO("dok_NrPelny", "dok__Dokument", "dok_Id=" + iddokumentu));
 
             // These constants are written by position. bzero goes to nzf_RodzajKursu and
             // nzf_StopaOdsetek, jeden2 to nzf_LiczbaJednostek and nzf_Status, osiem to
@@ -134,7 +122,7 @@ namespace LanveRen
             int kp = int.Parse(GET_PARAM(21, 0, "dkp_KasaKatId").ToString());
             int uzytkownik = US;
             // Escaped because it is placed inside quotes as nzf_Wystawil.
-            string uzytnazw = SqlLiteral(US_NAZWISKO);
+            string uzytnazw = EscapeSqlText(US_NAZWISKO);
             int osiem = 8;
             // kasaid and kassymb are computed for both types, but only the cash lists write them
             // (to nzf_IdKasy and nzf_Numer). NZ_FINANSE_NUM() is therefore also called for bank

@@ -216,11 +216,11 @@ namespace LanveRen
                         mm++;
                         if (mm == 1)
                         {
-                            ALL_MAG_AKT_STRING = ALL_MAG_AKT_STRING + "tw_Stan.st_MagId='" + sql_text(mag[0]) + "'";
+                            ALL_MAG_AKT_STRING = ALL_MAG_AKT_STRING + "tw_Stan.st_MagId='" + EscapeSqlText(mag[0]) + "'";
                         }
                         else
                         {
-                            ALL_MAG_AKT_STRING = ALL_MAG_AKT_STRING + " or tw_Stan.st_MagId='" + sql_text(mag[0]) + "'";
+                            ALL_MAG_AKT_STRING = ALL_MAG_AKT_STRING + " or tw_Stan.st_MagId='" + EscapeSqlText(mag[0]) + "'";
                         }
                     }
                 }
@@ -745,7 +745,7 @@ namespace LanveRen
                                     {
                                         string[] fga = dbase.dax().Tables["dok__Dokument"].Rows[0]["dok_DoDokNrPelny"].ToString().Split(':');
                                         send.SEND_AND_LOAD("TRAN_REALIZE", "<rand>" + fga[1] + "</rand><doknrpelny>" + dbase.dax().Tables["dok__Dokument"].Rows[0]["Dok_NrPelny"].ToString() + "</doknrpelny>");
-                                        dbase.update("dok__Dokument", "dok_DoDokNrPelny='" + sql_text(fga[1]) + "'", "dok_DoDokId='" + sql_text(znacznik) + "'");
+                                        dbase.update("dok__Dokument", "dok_DoDokNrPelny='" + EscapeSqlText(fga[1]) + "'", "dok_DoDokId='" + EscapeSqlText(znacznik) + "'");
                                         MainForm.TheMainForm.show_baloon("zrealizowano_zamowienie", fga[1]);
                                     }
                                 }
@@ -767,7 +767,7 @@ namespace LanveRen
                                         string[] xxxy = dbase.dax().Tables["dok__Dokument"].Rows[0]["dok_Podtytul"].ToString().Split(':');
                                         string asd = xxxy[1].ToString();
                                         string asd2 = fga[1].ToString();
-                                        dbase.update("dok__Dokument", "dok_Podtytul='" + sql_text(asd) + "'", "dok_Id='" + sql_text(id) + "'");
+                                        dbase.update("dok__Dokument", "dok_Podtytul='" + EscapeSqlText(asd) + "'", "dok_Id='" + EscapeSqlText(id) + "'");
 
                                         send.SEND_AND_LOAD("TRAN_SEND_SHIPP_NUMBER", "<rand>" + asd2 + "</rand><np>" + asd + "</np>");
                                         // A reply starting with '|' means the shop already had a
@@ -792,14 +792,14 @@ namespace LanveRen
                                     // once it no longer exists in dok__Dokument.
                                     dbase.SA("ElreLor_removed_tran", "tran_name!=''");
                                     string removed_pp = dbase.dax().Tables["ElreLor_removed_tran"].Rows[0]["tran_name"].ToString();
-                                    dbase.SA("dok__Dokument", "dok_NrPelny='" + sql_text(removed_pp) + "'");
+                                    dbase.SA("dok__Dokument", "dok_NrPelny='" + EscapeSqlText(removed_pp) + "'");
                                     int rows = dbase.GET_ROWS_COUNT();
                                     if (rows == 0)
                                     {
                                         if (removed_pp != "")
                                         {
                                             Send("TRAN_REMOVED", "<tran_name>" + removed_pp + "</tran_name>");
-                                            dbase.delete("ElreLor_removed_tran", "tran_name='" + sql_text(removed_pp) + "'");
+                                            dbase.delete("ElreLor_removed_tran", "tran_name='" + EscapeSqlText(removed_pp) + "'");
                                         }
                                     }
                                 }
@@ -986,7 +986,7 @@ namespace LanveRen
             {
                 url_result = url_www;
             }
-            dbase.update("tw__Towar", "tw_WWW='" + sql_text(url_result) + "'", "tw_Id='" + itemId + "'");
+            dbase.update("tw__Towar", "tw_WWW='" + EscapeSqlText(url_result) + "'", "tw_Id='" + itemId + "'");
         }
 
         public int check_if_itemId_exists()
@@ -1659,7 +1659,7 @@ namespace LanveRen
                                     }
                                 }
 
-                                dbase.SD(sel_from, field1 + "='" + sql_text(pwd) + "'");
+                                dbase.SD(sel_from, field1 + "='" + EscapeSqlText(pwd) + "'");
                                 sel = dbase.SDD().Tables[sel_from].Rows[0][field2].ToString();
                                 dbase.SD_CLEAR();
                             }
@@ -1675,7 +1675,7 @@ namespace LanveRen
                                 string[] ss = column_name.Split('|');
                                 try
                                 {
-                                    dbase.SD(sel_from, ss[0] + "='" + sql_text(pwd) + "'");
+                                    dbase.SD(sel_from, ss[0] + "='" + EscapeSqlText(pwd) + "'");
                                     sel = dbase.SDD().Tables[sel_from].Rows[0][ss[1]].ToString();
                                     dbase.SD_CLEAR();
                                 }
@@ -2279,7 +2279,7 @@ namespace LanveRen
                     temp = "_Nazwa";
                     break;
             }
-            string dbo = "select column_name from information_schema.columns where (column_name like '%_Id%' or column_name like '%" + temp + "%' ) and table_name ='" + sql_text(table_name) + "'";
+            string dbo = "select column_name from information_schema.columns where (column_name like '%_Id%' or column_name like '%" + temp + "%' ) and table_name ='" + EscapeSqlText(table_name) + "'";
             dbase.EXECUTE_SELECT(dbo, "information_schema.columns");
             // The lookup needs at least two matching columns; the first is used as the key and the
             // second as the display column.
@@ -2413,16 +2413,16 @@ namespace LanveRen
             string result = null;
             if (option_update_1 == true)
             {
-                result = " and Symbol like '" + sql_text(option_update_1_prefix) + "%'";
+                result = " and Symbol like '" + EscapeSqlText(option_update_1_prefix) + "%'";
             }
             else if (option_update_2 == true)
             {
-                result = " and Symbol not like '" + sql_text(option_update_2_prefix) + "%'";
+                result = " and Symbol not like '" + EscapeSqlText(option_update_2_prefix) + "%'";
             }
             return result;
         }
 
-        private static string sql_text(string value)
+        private static string EscapeSqlText(string value)
         {
             // Null stays null; quotes are doubled for SQL string literals.
             if (value == null)

@@ -34,7 +34,7 @@ namespace LanveRen
             double ilosc = qty;
             // Null becomes an empty string, and single quotes are doubled because the value is
             // spliced into a quoted SQL literal.
-            string jednostkaMiary = (JednostkaMiary(itemId) ?? "").Replace("'", "''");
+            string jednostkaMiary = EscapeSqlText(JednostkaMiary(itemId));
             // Fills ob_CenaMag.
             double magazynowa_sredni_weg = SREDNIA_WAZONA(itemId);
             double cenaWaluta = 0;
@@ -90,7 +90,7 @@ namespace LanveRen
             string ob_Kod = "(null)";
             // A comment of "0" means no description, and null becomes empty. Quotes are doubled
             // for the same reason as in the unit of measure.
-            string ob_opis = ob_comment == "0" ? "" : (ob_comment ?? "").Replace("'", "''");
+            string ob_opis = ob_comment == "0" ? "" : EscapeSqlText(ob_comment);
             // ttt only selects the column set. towrodzaj, taken from the same lookup, is the value
             // written to ob_TowRodzaj.
             int ttt = tw_Rodzaj(itemId);

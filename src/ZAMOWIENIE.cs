@@ -231,7 +231,7 @@ namespace LanveRen
         {
             // Single quotes are doubled so a name containing an apostrophe still forms a valid
             // literal. Only type 2 items are searched.
-            dbase.SO("tw_Id", "tw__Towar", "tw_Nazwa='" + (nazwa ?? "").Replace("'", "''") + "' and tw_Rodzaj='2'");
+            dbase.SO("tw_Id", "tw__Towar", "tw_Nazwa='" + EscapeSqlText(nazwa) + "' and tw_Rodzaj='2'");
             if (dbase.GET_ROWS_COUNT() > 0)
             {
                 return true;
