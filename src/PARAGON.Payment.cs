@@ -119,7 +119,7 @@ namespace LanveRen
             // This is read before anything is written. A value that does not parse as an int
             // throws here, so no row is inserted and NID_UPDATE is not reached. The parsed value
             // goes to nzf_IdKategorii for both document types.
-            int kp = int.Parse(GET_PARAM(21, 0, "dkp_KasaKatId").ToString());
+            int kp = int.Parse(GET_PARAM((int)dok.paragon, 0, "dkp_KasaKatId"));
             int uzytkownik = US;
             // Escaped because it is placed inside quotes as nzf_Wystawil.
             string uzytnazw = EscapeSqlText(US_NAZWISKO);

@@ -87,10 +87,10 @@ namespace LanveRen {
 			int typ_dok = (int)dok.paragon;
 
 			int wm = WM;
-			int dok_nr1 = dok_nr_Auto(wm, (int)dok.paragon);
+			int dok_nr1 = dok_nr_Auto(wm, typ_dok);
 			// TRAN_NAME keeps the unescaped document name. Only the local copy has its quotes
 			// doubled for SQL.
-			string dok_Nazwa1 = EscapeSqlText(this.TRAN_NAME = DTCC((int)dok.paragon, dok_nr1));
+			string dok_Nazwa1 = EscapeSqlText(this.TRAN_NAME = DTCC(typ_dok, dok_nr1));
 			string dok_MagName = EscapeSqlText(INI_miejsce_wystawienia.ToString());
 			int dok_Wystawil1 = US;
 			string dok_Uzytkownik = EscapeSqlText(US_NAZWISKO);

@@ -7,7 +7,7 @@ namespace LanveRen
 {
     public partial class PARAGON
     {
-        const int _constant = 1000000;
+        const int ROZMIAR_TABLIC_TOWAROW = 1000000;
         DataSet dbase_dok_poz_ustaw;
         DataSet przywracanie_dset;
 
@@ -15,19 +15,19 @@ namespace LanveRen
         double[] itemId_avl_start = new double[100];
         double[] itemId_avl_end = new double[100];
 
-        double[] tablica_netto_towarow = new double[1000000];
-        double[] tablica_vat_towarow = new double[1000000];
-        double[] tablica_brutto_towarow = new double[1000000];
+        double[] tablica_netto_towarow = new double[ROZMIAR_TABLIC_TOWAROW];
+        double[] tablica_vat_towarow = new double[ROZMIAR_TABLIC_TOWAROW];
+        double[] tablica_brutto_towarow = new double[ROZMIAR_TABLIC_TOWAROW];
 
-        double[] tablica_netto_uslug = new double[1000000];
-        double[] tablica_vat_uslug = new double[1000000];
-        double[] tablica_brutto_uslug = new double[1000000];
+        double[] tablica_netto_uslug = new double[ROZMIAR_TABLIC_USLUG];
+        double[] tablica_vat_uslug = new double[ROZMIAR_TABLIC_USLUG];
+        double[] tablica_brutto_uslug = new double[ROZMIAR_TABLIC_USLUG];
 
-        double[] tablica_netto = new double[1000000];
-        double[] tablica_vat = new double[1000000];
-        double[] tablica_brutto = new double[1000000];
+        double[] tablica_netto = new double[ROZMIAR_TABLIC_TOWAROW];
+        double[] tablica_vat = new double[ROZMIAR_TABLIC_TOWAROW];
+        double[] tablica_brutto = new double[ROZMIAR_TABLIC_TOWAROW];
 
-        const int _constant_uslug = 1000000;
+        const int ROZMIAR_TABLIC_USLUG = 1000000;
         public string transaction_rand = null;
         public int typ_dokumentu = 0;
         public int userId = 0;
@@ -457,8 +457,8 @@ namespace LanveRen
             int typ = 11; //10 - przyjęcie zewnętrzne  //11-wydanie zewnętrzne  //17-wpłaty do kasy systemu handel
             int mag = WM;
 
-            int nr = dok_nr_Auto(mag, 11);
-            string dtcc = DTCC(11, nr);
+            int nr = dok_nr_Auto(mag, typ);
+            string dtcc = DTCC(typ, nr);
             int doc_dodok = dok_DoDokIdx;
             string nrpelny_dodok = dbase.SO("dok_NrPelny", "dok__Dokument", "dok_Id=" + doc_dodok + "");
 
@@ -493,7 +493,7 @@ namespace LanveRen
 
             // Category comes from the release category of document parameters of type 21, subtype
             // 0.
-            int kateg_akt = int.Parse(GET_PARAM(21, 0, "dkp_WZKatId").ToString());
+            int kateg_akt = int.Parse(GET_PARAM((int)dok.paragon, 0, "dkp_WZKatId"));
             string tytul_wz = INI_tytul_wz;
             int dok_Status = 1;//substatus 
             int dok_StatusKsieg = 0;

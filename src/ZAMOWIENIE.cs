@@ -9,8 +9,8 @@ namespace LanveRen
 {
     public partial class ZAMOWIENIE
     {
-        private const int _constant = 1000000; //ilość towarów w zamówieniu
-        private const int _constant_uslug = 1000000; //ilość usług w zamówieniu
+        private const int ROZMIAR_TABLIC_TOWAROW = 1000000; //sumy towarów według id stawki VAT
+        private const int ROZMIAR_TABLIC_USLUG = 1000000; //sumy usług według id stawki VAT
 
         private DataSet dbase_dok_poz_ustaw;
         private DataSet przywracanie_dset;
@@ -18,18 +18,18 @@ namespace LanveRen
         private double[] itemId_avl_start = new double[100]; // tablica z dostepnymi ilosciami
         private double[] itemId_avl_end = new double[100]; // tablica z docelowymi ilosciami
 
-        private double[] tablica_netto_towarow = new double[1000000];
-        private double[] tablica_vat_towarow = new double[1000000];
-        private double[] tablica_brutto_towarow = new double[1000000];
+        private double[] tablica_netto_towarow = new double[ROZMIAR_TABLIC_TOWAROW];
+        private double[] tablica_vat_towarow = new double[ROZMIAR_TABLIC_TOWAROW];
+        private double[] tablica_brutto_towarow = new double[ROZMIAR_TABLIC_TOWAROW];
 
-        private double[] tablica_netto_uslug = new double[1000000];
-        private double[] tablica_vat_uslug = new double[1000000];
-        private double[] tablica_brutto_uslug = new double[1000000];
+        private double[] tablica_netto_uslug = new double[ROZMIAR_TABLIC_USLUG];
+        private double[] tablica_vat_uslug = new double[ROZMIAR_TABLIC_USLUG];
+        private double[] tablica_brutto_uslug = new double[ROZMIAR_TABLIC_USLUG];
 
         //zbiorczo
-        private double[] tablica_netto = new double[1000000];
-        private double[] tablica_vat = new double[1000000];
-        private double[] tablica_brutto = new double[1000000];
+        private double[] tablica_netto = new double[ROZMIAR_TABLIC_TOWAROW];
+        private double[] tablica_vat = new double[ROZMIAR_TABLIC_TOWAROW];
+        private double[] tablica_brutto = new double[ROZMIAR_TABLIC_TOWAROW];
 
         //zmienne tymczasowe dla subiekta
         public string transaction_rand = null;
