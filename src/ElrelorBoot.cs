@@ -36,10 +36,10 @@ namespace LanveRen
                 main_inh = inh;  
                 int total_error = 0;
 
-                int    st, ty, p, j, test;
-                double k, ero, l, cena_netto_01;
-                double retIdent = 0;
-                int name   = 0;
+                int    st, ty, vat_id, itemid, test;
+                double qty, price, popust, cena_netto_01;
+                double wartosc_popustu = 0;
+                int non_exists_flag   = 0;
 
                 log("PA odczyt paragonu");
   
@@ -59,20 +59,20 @@ namespace LanveRen
                 // fields throws and lands in the catch below.
                 int total_items = int.Parse(id_items[0]);
 
-                log("PA sprawdzam obecnosc identyfikatora produktu czy jest taki w subiekcie ID:" + id_items[1].ToString());
+                log("PA sprawdzam obecnosc identyfikatora produktu czy jest taki w subiekcie ID:" + id_items[1]);
                 // First pass only counts ids that PA_IDitems_Check reports as 0. Nothing is
                 // written unless every shop item is found, so a receipt is never half-built for an
                 // unknown product.
                 for (st = 0; st <= total_items - 1; st++)
                 {
-                    if (PA_IDitems_Check(int.Parse(id_items[st + 1].ToString())) == 0)
+                    if (PA_IDitems_Check(int.Parse(id_items[st + 1])) == 0)
                     {
-                        name++;
+                        non_exists_flag++;
                     }
                 }
-                log("PA identyfikator produktu istnieje ID:" + id_items[1].ToString());
+                log("PA identyfikator produktu istnieje ID:" + id_items[1]);
                
-                if (name == 0)
+                if (non_exists_flag == 0)
                 {
 
                     log("PA Proces dodawania paragonu");
@@ -83,98 +83,98 @@ namespace LanveRen
                     {
                         cena_netto_01 = 0;
 
-                        j = int.Parse(id_items[ty + 1].ToString());
+                        itemid = int.Parse(id_items[ty + 1]);
 
                         /* TOWAR */
-                        if(tw_Rodzaj(j) == 1 || tw_Rodzaj(j) == 8)
+                        if(tw_Rodzaj(itemid) == 1 || tw_Rodzaj(itemid) == 8)
                         {
-                            k = double.Parse(id_items[ty + (total_items * 1) + 1].ToString()); // ilosc
-                            ero = double.Parse(id_items[ty + (total_items * 2) + 1].ToString()); // ostatnia cena netto
-                            p = ITEM2VATID(j); // ID podatku VAT
-                            // The discount is a percent of the line value. For example, k=2,
-                            // ero=10 and l=15 give retIdent=3 and cena_netto_01=17.
-                            l = double.Parse(id_items[ty + (total_items * 4) + 1].ToString()); // wartosc rabatu
+                            qty = double.Parse(id_items[ty + (total_items * 1) + 1]); // ilosc
+                            price = double.Parse(id_items[ty + (total_items * 2) + 1]); // ostatnia cena netto
+                            vat_id = ITEM2VATID(itemid); // ID podatku VAT
+                            // The discount is a percent of the line value. For example, qty=2,
+                            // price=10 and popust=15 give wartosc_popustu=3 and cena_netto_01=17.
+                            popust = double.Parse(id_items[ty + (total_items * 4) + 1]); // wartosc rabatu
                            
-                            if (l > 0)
+                            if (popust > 0)
                             {
 
                                 // At a 23% rate that 17 net adds 17*23/100=3.91 VAT, and the
                                 // bucket gains a gross of 20.91.
-                                retIdent = (double)((double)l/100) *(k*ero);
-                                cena_netto_01 = (k * ero) - retIdent;
+                                wartosc_popustu = popust / 100 * (qty * price);
+                                cena_netto_01 = (qty * price) - wartosc_popustu;
                             }
                             else
                             {
-                                cena_netto_01 = (k * ero);
+                                cena_netto_01 = (qty * price);
                             }
 
                             dok_WartTwNetto = dok_WartTwNetto + cena_netto_01;
-                            podatek_towarow += (cena_netto_01) * this.idVATtoVAT(p) / 100;
+                            podatek_towarow += (cena_netto_01) * this.idVATtoVAT(vat_id) / 100;
 
                             // The warehouse value is accumulated separately from the sale value,
-                            // because DOK_POZ(k, j) prices the issued quantity by stock rather
-                            // than by the shop price.
-                            dok_WartMag_towarow += this.DOK_POZ(k, j);
+                            // because DOK_POZ(qty, itemid) prices the issued quantity by stock
+                            // rather than by the shop price.
+                            dok_WartMag_towarow += this.DOK_POZ(qty, itemid);
 
                             log("VAR this.dok_WartMag_towarow: " + dok_WartMag_towarow.ToString());
 
-                            if (l > 0)
+                            if (popust > 0)
                             {
-                                // These per-rate buckets are indexed by the VAT id p, so each id
+                                // These per-rate buckets are indexed by vat_id, so each id
                                 // ITEM2VATID can return must be a valid index into all three
                                 // arrays.
-                                tablica_netto_towarow[p] = tablica_netto_towarow[p] + (((ero * k) - retIdent));
-                                tablica_vat_towarow[p] = tablica_vat_towarow[p] + ((cena_netto_01) * this.idVATtoVAT(p) / 100);
-                                tablica_brutto_towarow[p] = tablica_brutto_towarow[p] + (((ero * k) - retIdent) + ((cena_netto_01) * this.idVATtoVAT(p) / 100));
+                                tablica_netto_towarow[vat_id] = tablica_netto_towarow[vat_id] + (((price * qty) - wartosc_popustu));
+                                tablica_vat_towarow[vat_id] = tablica_vat_towarow[vat_id] + ((cena_netto_01) * this.idVATtoVAT(vat_id) / 100);
+                                tablica_brutto_towarow[vat_id] = tablica_brutto_towarow[vat_id] + (((price * qty) - wartosc_popustu) + ((cena_netto_01) * this.idVATtoVAT(vat_id) / 100));
                             }
                             else
                             {
-                                tablica_netto_towarow[p] = tablica_netto_towarow[p] + ((ero * k));
-                                tablica_vat_towarow[p] = tablica_vat_towarow[p] + ((cena_netto_01) * this.idVATtoVAT(p) / 100);
-                                tablica_brutto_towarow[p] = tablica_brutto_towarow[p] + ((ero * k) + ((cena_netto_01) * this.idVATtoVAT(p) / 100));
+                                tablica_netto_towarow[vat_id] = tablica_netto_towarow[vat_id] + ((price * qty));
+                                tablica_vat_towarow[vat_id] = tablica_vat_towarow[vat_id] + ((cena_netto_01) * this.idVATtoVAT(vat_id) / 100);
+                                tablica_brutto_towarow[vat_id] = tablica_brutto_towarow[vat_id] + ((price * qty) + ((cena_netto_01) * this.idVATtoVAT(vat_id) / 100));
                             }							
 
                             // This is the stock level before anything is posted. It is compared
-                            // after TW_STAN_MINUS to prove that exactly k units left the stock.
-                            this.itemId_avl_start[ty] = itemId2left(j);
+                            // after TW_STAN_MINUS to prove that exactly qty units left the stock.
+                            this.itemId_avl_start[ty] = itemId2left(itemid);
                         }
                         
                         /* USLUGA */
-                        if (tw_Rodzaj(j) == 2)
+                        if (tw_Rodzaj(itemid) == 2)
                         {
-                            k = double.Parse(id_items[ty + (total_items * 1) + 1].ToString()); // ilosc
-                            ero = double.Parse(id_items[ty + (total_items * 2) + 1].ToString()); // ostatnia cena netto
-                            p = ITEM2VATID(j); // ID podatku VAT
-                            l = double.Parse(id_items[ty + (total_items * 4) + 1].ToString()); // wartosc rabatu
+                            qty = double.Parse(id_items[ty + (total_items * 1) + 1]); // ilosc
+                            price = double.Parse(id_items[ty + (total_items * 2) + 1]); // ostatnia cena netto
+                            vat_id = ITEM2VATID(itemid); // ID podatku VAT
+                            popust = double.Parse(id_items[ty + (total_items * 4) + 1]); // wartosc rabatu
 
-                            if (l > 0)
+                            if (popust > 0)
                             {
 
-                                retIdent =  (double)((double)l/100) *(k*ero);
-                                cena_netto_01 = (k * ero) - retIdent;
+                                wartosc_popustu = popust / 100 * (qty * price);
+                                cena_netto_01 = (qty * price) - wartosc_popustu;
                             }
                             else
                             {
-                                cena_netto_01 = (k * ero);
+                                cena_netto_01 = (qty * price);
                             }
 
 
                             dok_WartUsNetto = dok_WartUsNetto + cena_netto_01;
-                            podatek_uslug += (cena_netto_01) * this.idVATtoVAT(p) / 100;
+                            podatek_uslug += (cena_netto_01) * this.idVATtoVAT(vat_id) / 100;
 
-                            dok_WartMag_uslug += this.DOK_POZ(k, j);
+                            dok_WartMag_uslug += this.DOK_POZ(qty, itemid);
 
-                            if (l > 0)
+                            if (popust > 0)
                             {
-                                tablica_netto_uslug[p] = tablica_netto_uslug[p] + (((ero * k) - retIdent));
-                                tablica_vat_uslug[p] = tablica_vat_uslug[p] + ((cena_netto_01) * this.idVATtoVAT(p) / 100);
-                                tablica_brutto_uslug[p] = tablica_brutto_uslug[p] + (((ero * k) - retIdent) + ((cena_netto_01) * this.idVATtoVAT(p) / 100));
+                                tablica_netto_uslug[vat_id] = tablica_netto_uslug[vat_id] + (((price * qty) - wartosc_popustu));
+                                tablica_vat_uslug[vat_id] = tablica_vat_uslug[vat_id] + ((cena_netto_01) * this.idVATtoVAT(vat_id) / 100);
+                                tablica_brutto_uslug[vat_id] = tablica_brutto_uslug[vat_id] + (((price * qty) - wartosc_popustu) + ((cena_netto_01) * this.idVATtoVAT(vat_id) / 100));
                             }
                             else
                             {
-                                tablica_netto_uslug[p] = tablica_netto_uslug[p] + ((ero * k));
-                                tablica_vat_uslug[p] = tablica_vat_uslug[p] + ((cena_netto_01) * this.idVATtoVAT(p) / 100);
-                                tablica_brutto_uslug[p] = tablica_brutto_uslug[p] + ((ero * k) + ((cena_netto_01) * this.idVATtoVAT(p) / 100));
+                                tablica_netto_uslug[vat_id] = tablica_netto_uslug[vat_id] + ((price * qty));
+                                tablica_vat_uslug[vat_id] = tablica_vat_uslug[vat_id] + ((cena_netto_01) * this.idVATtoVAT(vat_id) / 100);
+                                tablica_brutto_uslug[vat_id] = tablica_brutto_uslug[vat_id] + ((price * qty) + ((cena_netto_01) * this.idVATtoVAT(vat_id) / 100));
                             }							
                         }
                     }
@@ -279,38 +279,38 @@ namespace LanveRen
                         // step.
                         for (test = 0; test < total_items; test++)
                         {
-                            j = int.Parse(id_items[test + 1].ToString());			// id towaru
-                            k = double.Parse(id_items[test + 1 + total_items].ToString());		// ilosc 
-                            ero = double.Parse(id_items[test + 1 + (total_items * 2)].ToString());	// cena jednoski 
-                            p = this.ITEM2VATID(int.Parse(id_items[test + 1].ToString())); 	// id podatku vat 
+                            itemid = int.Parse(id_items[test + 1]);			// id towaru
+                            qty = double.Parse(id_items[test + 1 + total_items]);		// ilosc 
+                            price = double.Parse(id_items[test + 1 + (total_items * 2)]);	// cena jednoski 
+                            vat_id = this.ITEM2VATID(int.Parse(id_items[test + 1])); 	// id podatku vat 
                             // In this loop cena_netto_01 carries the discount percent rather than
                             // a net value.
-                            cena_netto_01 = double.Parse(id_items[test + 1 + (total_items * 4)].ToString()); // wartosc rabatu procentowego 
+                            cena_netto_01 = double.Parse(id_items[test + 1 + (total_items * 4)]); // wartosc rabatu procentowego 
 
                             log("PA - DOK_POZYCJA_PARAGON");
-                            int dok_poz = DOK_POZYCJA(test, dok_dokumentID, dok_wz, j, k, ero, p, cena_netto_01);
+                            int dok_poz = DOK_POZYCJA(test, dok_dokumentID, dok_wz, itemid, qty, price, vat_id, cena_netto_01);
 
 
-                            if (tw_Rodzaj(j) == 1 || tw_Rodzaj(j) == 8)
+                            if (tw_Rodzaj(itemid) == 1 || tw_Rodzaj(itemid) == 8)
                             {
                                 log("PA - DOK_POZ_USTAW");
-                                DOK_POZ_USTAW(k, j, dok_poz);
+                                DOK_POZ_USTAW(qty, itemid, dok_poz);
                                
                                     log("PA - TW_STAN_MINUS");
                                     // The end snapshot must be taken after TW_STAN_MINUS, so that
                                     // start minus end is the quantity actually taken.
-                                    this.TW_STAN_MINUS(j, k);
+                                    this.TW_STAN_MINUS(itemid, qty);
     
                                     log("PA - Kontrola zdjetych ilości");
-                                    this.itemId_avl_end[test] = itemId2left(j);
+                                    this.itemId_avl_end[test] = itemId2left(itemid);
                                
                                     // w tym miejscu następuje kontrola zdjetych towarów
 
                                     decimal avlCalc = decimal.Parse(this.itemId_avl_start[test].ToString()) - decimal.Parse(this.itemId_avl_end[test].ToString());
-                                    decimal qtyCalc = decimal.Parse(k.ToString());
+                                    decimal qtyCalc = decimal.Parse(qty.ToString());
  
-                                    log("PA - ItemID: " + j.ToString() + ", przed wystawieniem paragonu : " + this.itemId_avl_start[test].ToString() + ", Po wystawieniu paragonu : " + this.itemId_avl_end[test].ToString());
-                                    log("PA - ItemID: " + j.ToString() + ", ilosc zdjetych podczas realizacji : " + avlCalc.ToString() + ", zakupiono sztuk : " + k.ToString());
+                                    log("PA - ItemID: " + itemid.ToString() + ", przed wystawieniem paragonu : " + this.itemId_avl_start[test].ToString() + ", Po wystawieniu paragonu : " + this.itemId_avl_end[test].ToString());
+                                    log("PA - ItemID: " + itemid.ToString() + ", ilosc zdjetych podczas realizacji : " + avlCalc.ToString() + ", zakupiono sztuk : " + qty.ToString());
 
                                     if (avlCalc != qtyCalc)
                                     {
@@ -335,7 +335,7 @@ namespace LanveRen
                                 SEND send = new SEND();
 
                                 // liniowe wysylanie odpowiedzi z ustawieniem blokady
-                                string set_order = "<data>" + id_items[test + 1 + (total_items * 3)].ToString() + "</data>";
+                                string set_order = "<data>" + id_items[test + 1 + (total_items * 3)] + "</data>";
                                 set_order = set_order + "<dok_dokumentID>" + dok_dokumentID + "</dok_dokumentID>";
                                 set_order = set_order + "<dok_poz>" + dok_poz + "</dok_poz>";
                                 set_order = set_order + "<tran_name>" + TRAN_NAME + "</tran_name>"; // identyfikator tranzakcji
@@ -384,9 +384,8 @@ namespace LanveRen
                 }    
                 
             }
-            catch (Exception exp)
+            catch (Exception)
             {
-                exp.ToString();
                 CONTROLL();
             }
         }
@@ -449,9 +448,8 @@ namespace LanveRen
                 open_file.WriteLine(outx);
                 open_file.Close();
             }
-            catch (Exception e)
+            catch
             {
-                e.ToString();
             }
         }
     }
