@@ -715,22 +715,17 @@ namespace LanveRen
             try
             {
                 main_inh = inh;
-                int zz = 0;
+                int success = 0;
 
                 log("PA odczyt zamowienia");
 
-                int non_exist = 0;
+                int non_exists_flag = 0;
 
-                double ob_ilosc;
-                ob_ilosc = 0;
-                double ob_const_tran;
-                ob_const_tran = 0;
-                int vat;
-                vat = 0;
-                double ob_vat;
-                ob_vat = 0;
-                double ob_rabat_jeden;
-                ob_rabat_jeden = 0;
+                double qty = 0;
+                double price = 0;
+                int vat_id = 0;
+                double popust = 0;
+                double wartosc_popustu = 0;
 
                 dok_WartUsNetto = 0;
                 dok_WartUsBrutto = 0;
@@ -743,28 +738,28 @@ namespace LanveRen
                 dok_WartMag_towarow = 0;
                 dok_WartMag_uslug = 0;
 
-                string[] strtmp = inh.Split('|');
-                int zzleft = int.Parse(strtmp[0]);
+                string[] ProductINH = inh.Split('|');
+                int NumberOfProducts = int.Parse(ProductINH[0]);
 
-                double obcena_netto = 0;
+                double WartoscNetto = 0;
 
 
 
                 bool error = false;
-                log("ZA sprawdzam obecnosc identyfikatora produktu czy jest taki w subiekcie ID:" + strtmp[1].ToString());
-                for (int i = 0; i <= (zzleft - 1); i++)
+                log("ZA sprawdzam obecnosc identyfikatora produktu czy jest taki w subiekcie ID:" + ProductINH[1]);
+                for (int i = 0; i <= (NumberOfProducts - 1); i++)
                 {
 
-                    if (PA_IDitems_Check(int.Parse(strtmp[i + 1].ToString())) == 0)
+                    if (PA_IDitems_Check(int.Parse(ProductINH[i + 1])) == 0)
                     {
-                        non_exist = non_exist + 1;
-                        non_exists.Add(strtmp[i + 1].ToString());
+                        non_exists_flag = non_exists_flag + 1;
+                        non_exists.Add(ProductINH[i + 1]);
                         error = true;
                     }
                 }
-                log("ZA identyfikator produktu istnieje ID:" + strtmp[1].ToString());
+                log("ZA identyfikator produktu istnieje ID:" + ProductINH[1]);
 
-                int id_item;
+                int itemid;
 
                 if (!error)
                 {
@@ -773,11 +768,11 @@ namespace LanveRen
                     ArrayList inne = new ArrayList();
                     try
                     {
-                        for (int i = 0; i < zzleft; i++)
+                        for (int i = 0; i < NumberOfProducts; i++)
                         {
-                            id_item = int.Parse(strtmp[i + 1].ToString());
-                            vat = ITEM2VATID(id_item);
-                            inne.Add(vat);
+                            itemid = int.Parse(ProductINH[i + 1]);
+                            vat_id = ITEM2VATID(itemid);
+                            inne.Add(vat_id);
                         }
                         inne.Sort(new CustomComparer());
                         int max_vat_value = int.Parse(inne[inne.Count - 1].ToString());
@@ -788,109 +783,109 @@ namespace LanveRen
                     //---------------------------------
                     // WLASCIWE PRZETWARZANIE
                     //---------------------------------
-                    for (int i = 0; i < zzleft; i++)
+                    for (int i = 0; i < NumberOfProducts; i++)
                     {
-                        id_item = int.Parse(strtmp[i + 1].ToString());
+                        itemid = int.Parse(ProductINH[i + 1]);
 
                         //----------------------------------------------
                         // TOWARY
                         //----------------------------------------------
-                        if (tw_Rodzaj(id_item) == 1 || tw_Rodzaj(id_item) == 8)
+                        if (tw_Rodzaj(itemid) == 1 || tw_Rodzaj(itemid) == 8)
                         {
-                            ob_ilosc = double.Parse(strtmp[1 + i + zzleft].ToString());
-                            ob_const_tran = double.Parse(strtmp[1 + i + (zzleft * 2)].ToString());
-                            vat = ITEM2VATID(id_item);
-                            ob_vat = double.Parse(strtmp[1 + i + (zzleft * 4)].ToString());
+                            qty = double.Parse(ProductINH[1 + i + NumberOfProducts]);
+                            price = double.Parse(ProductINH[1 + i + (NumberOfProducts * 2)]);
+                            vat_id = ITEM2VATID(itemid);
+                            popust = double.Parse(ProductINH[1 + i + (NumberOfProducts * 4)]);
 
                             // Dla platnosci zwyklych
                             // NETTO
                             //
-                            double tax_vat = (double.Parse(idVATtoVAT(vat).ToString()) / 100);
+                            double tax_vat = idVATtoVAT(vat_id) / 100.0;
 
-                            ob_const_tran = ob_const_tran / (1 + tax_vat);
+                            price = price / (1 + tax_vat);
 
-                            if (ob_vat > 0)
+                            if (popust > 0)
                             {
                                 // KWOTA RABATU
-                                ob_rabat_jeden = ((ob_vat / 100) * (ob_ilosc * ob_const_tran));
+                                wartosc_popustu = ((popust / 100) * (qty * price));
                                 // NETTO
-                                obcena_netto = ob_ilosc * ob_const_tran - ob_rabat_jeden;
+                                WartoscNetto = qty * price - wartosc_popustu;
                             }
                             else
                             {
                                 // NETTO
-                                obcena_netto = ob_ilosc * ob_const_tran;
+                                WartoscNetto = qty * price;
                             }
 
 
-                            dok_WartTwNetto = dok_WartTwNetto + obcena_netto;
+                            dok_WartTwNetto = dok_WartTwNetto + WartoscNetto;
 
-                            podatek_towarow = podatek_towarow + obcena_netto * idVATtoVAT(vat) / 100;
+                            podatek_towarow = podatek_towarow + WartoscNetto * idVATtoVAT(vat_id) / 100;
 
                             // WARTOSC MAGAZYNOWA NETTO
-                            dok_WartMag_towarow = dok_WartMag_towarow + DOK_POZ(ob_ilosc, id_item);
+                            dok_WartMag_towarow = dok_WartMag_towarow + DOK_POZ(qty, itemid);
 
-                            if (ob_vat > 0)
+                            if (popust > 0)
                             {
-                                tablica_netto_towarow[vat] += ob_const_tran * ob_ilosc - ob_rabat_jeden;
-                                tablica_vat_towarow[vat] += obcena_netto * idVATtoVAT(vat) / 100;
-                                tablica_brutto_towarow[vat] += ob_const_tran * ob_ilosc - ob_rabat_jeden + obcena_netto * idVATtoVAT(vat) / 100;
+                                tablica_netto_towarow[vat_id] += price * qty - wartosc_popustu;
+                                tablica_vat_towarow[vat_id] += WartoscNetto * idVATtoVAT(vat_id) / 100;
+                                tablica_brutto_towarow[vat_id] += price * qty - wartosc_popustu + WartoscNetto * idVATtoVAT(vat_id) / 100;
                             }
                             else
                             {
-                                tablica_netto_towarow[vat] += ob_const_tran * ob_ilosc;
-                                tablica_vat_towarow[vat] += obcena_netto * idVATtoVAT(vat) / 100;
-                                tablica_brutto_towarow[vat] += ob_const_tran * ob_ilosc + obcena_netto * idVATtoVAT(vat) / 100;
+                                tablica_netto_towarow[vat_id] += price * qty;
+                                tablica_vat_towarow[vat_id] += WartoscNetto * idVATtoVAT(vat_id) / 100;
+                                tablica_brutto_towarow[vat_id] += price * qty + WartoscNetto * idVATtoVAT(vat_id) / 100;
                             }
                         }
                         //----------------------------------------------
                         // USLUGI
                         //----------------------------------------------
-                        if (tw_Rodzaj(id_item) == 2)
+                        if (tw_Rodzaj(itemid) == 2)
                         {
-                            ob_ilosc = double.Parse(strtmp[1 + i + zzleft].ToString());
-                            ob_const_tran = double.Parse(strtmp[1 + i + (zzleft * 2)].ToString());
-                            vat = ITEM2VATID(id_item);
-                            ob_vat = double.Parse(strtmp[1 + i + (zzleft * 4)].ToString());
+                            qty = double.Parse(ProductINH[1 + i + NumberOfProducts]);
+                            price = double.Parse(ProductINH[1 + i + (NumberOfProducts * 2)]);
+                            vat_id = ITEM2VATID(itemid);
+                            popust = double.Parse(ProductINH[1 + i + (NumberOfProducts * 4)]);
 
                             // Dla platnosci zwyklych
                             // NETTO
 
-                            double tax_vat = (double.Parse(idVATtoVAT(vat).ToString()) / 100);
+                            double tax_vat = idVATtoVAT(vat_id) / 100.0;
 
-                            ob_const_tran = ob_const_tran / (1 + tax_vat);
+                            price = price / (1 + tax_vat);
 
-                            if (ob_vat > 0)
+                            if (popust > 0)
                             {
                                 // KWOTA RABATU
-                                ob_rabat_jeden = ((ob_vat / 100) * (ob_ilosc * ob_const_tran));
+                                wartosc_popustu = ((popust / 100) * (qty * price));
                                 // NETTO
-                                obcena_netto = ob_ilosc * ob_const_tran - ob_rabat_jeden;
+                                WartoscNetto = qty * price - wartosc_popustu;
                             }
                             else
                             {
                                 // NETTO
-                                obcena_netto = ob_ilosc * ob_const_tran;
+                                WartoscNetto = qty * price;
                             }
 
-                            dok_WartUsNetto = dok_WartUsNetto + obcena_netto;
+                            dok_WartUsNetto = dok_WartUsNetto + WartoscNetto;
 
-                            podatek_uslug = podatek_uslug + obcena_netto * idVATtoVAT(vat) / 100;
+                            podatek_uslug = podatek_uslug + WartoscNetto * idVATtoVAT(vat_id) / 100;
 
                             // WARTOSC MAGAZYNOWA NETTO
-                            dok_WartMag_uslug = dok_WartMag_uslug + DOK_POZ(ob_ilosc, id_item);
+                            dok_WartMag_uslug = dok_WartMag_uslug + DOK_POZ(qty, itemid);
 
-                            if (ob_vat > 0)
+                            if (popust > 0)
                             {
-                                tablica_netto_uslug[vat] += ob_const_tran * ob_ilosc - ob_rabat_jeden;
-                                tablica_vat_uslug[vat] += obcena_netto * idVATtoVAT(vat) / 100;
-                                tablica_brutto_uslug[vat] += ob_const_tran * ob_ilosc - ob_rabat_jeden + obcena_netto * idVATtoVAT(vat) / 100;
+                                tablica_netto_uslug[vat_id] += price * qty - wartosc_popustu;
+                                tablica_vat_uslug[vat_id] += WartoscNetto * idVATtoVAT(vat_id) / 100;
+                                tablica_brutto_uslug[vat_id] += price * qty - wartosc_popustu + WartoscNetto * idVATtoVAT(vat_id) / 100;
                             }
                             else
                             {
-                                tablica_netto_uslug[vat] += ob_const_tran * ob_ilosc;
-                                tablica_vat_uslug[vat] += obcena_netto * idVATtoVAT(vat) / 100;
-                                tablica_brutto_uslug[vat] += ob_const_tran * ob_ilosc + obcena_netto * idVATtoVAT(vat) / 100;
+                                tablica_netto_uslug[vat_id] += price * qty;
+                                tablica_vat_uslug[vat_id] += WartoscNetto * idVATtoVAT(vat_id) / 100;
+                                tablica_brutto_uslug[vat_id] += price * qty + WartoscNetto * idVATtoVAT(vat_id) / 100;
                             }
 
                         }
@@ -900,18 +895,18 @@ namespace LanveRen
                     dok_WartTwBrutto = dok_WartTwNetto + podatek_towarow;
                     dok_WartUsBrutto = dok_WartUsNetto + podatek_uslug;
 
-                    bool do_not_work = true;
+                    bool Proces_flag = true;
 
                     // Umieszczenie wartosci w bazie
 
-                    if (do_not_work == true)
+                    if (Proces_flag == true)
                     {
                         log("ZA - DOK_DOKUMENT_ZAMOWIENIE");
 
                         int dok_DoDokId = DOK_DOKUMENT_16();
                         string uwaga = null;
 
-                        for (int StalaZmiennaPetlaPosition = 0; StalaZmiennaPetlaPosition < zzleft; StalaZmiennaPetlaPosition++)
+                        for (int i = 0; i < NumberOfProducts; i++)
                         {
                             // DOK_POZYCJA_PARAGON
                             int dok_TowId;
@@ -922,23 +917,23 @@ namespace LanveRen
 
                             int PA_return;
 
-                            dok_TowId = int.Parse(strtmp[StalaZmiennaPetlaPosition + 1].ToString());
-                            dok_Ilosc = double.Parse(strtmp[StalaZmiennaPetlaPosition + 1 + zzleft].ToString());
+                            dok_TowId = int.Parse(ProductINH[i + 1]);
+                            dok_Ilosc = double.Parse(ProductINH[i + 1 + NumberOfProducts]);
 
 
-                            dok_obcena_calkowita = double.Parse(strtmp[StalaZmiennaPetlaPosition + 1 + (zzleft * 2)].ToString());
+                            dok_obcena_calkowita = double.Parse(ProductINH[i + 1 + (NumberOfProducts * 2)]);
                             dok_VAT = ITEM2VATID(dok_TowId);
-                            dok_CenaPrzedRabatemBezLaczenia = double.Parse(strtmp[StalaZmiennaPetlaPosition + 1 + (zzleft * 4)].ToString());
-                            ob_comment = strtmp[StalaZmiennaPetlaPosition + 1 + (zzleft * 5)].ToString();
+                            dok_CenaPrzedRabatemBezLaczenia = double.Parse(ProductINH[i + 1 + (NumberOfProducts * 4)]);
+                            ob_comment = ProductINH[i + 1 + (NumberOfProducts * 5)];
 
-                            double tax_vat = (double.Parse(idVATtoVAT(dok_VAT).ToString()) / 100);
+                            double tax_vat = idVATtoVAT(dok_VAT) / 100.0;
 
                             dok_obcena_calkowita = dok_obcena_calkowita / (1 + tax_vat);
 
                             // Dodaj do dok_Pozycja
                             log("ZA - DOK_POZYCJA_PARAGON");
 
-                            PA_return = DOK_POZYCJA(StalaZmiennaPetlaPosition, dok_DoDokId, dok_TowId, dok_Ilosc, dok_obcena_calkowita, dok_VAT, dok_CenaPrzedRabatemBezLaczenia);
+                            PA_return = DOK_POZYCJA(i, dok_DoDokId, dok_TowId, dok_Ilosc, dok_obcena_calkowita, dok_VAT, dok_CenaPrzedRabatemBezLaczenia);
 
                             if (tw_Rodzaj(dok_TowId) == 1 || tw_Rodzaj(dok_TowId) == 8)
                             {
@@ -962,16 +957,16 @@ namespace LanveRen
                                 uwaga += dok_pozID[q] + "|";
                             }
 
-                            if (zz == 0 && dbase.GET_FAILURES() == 0)
+                            if (success == 0 && dbase.GET_FAILURES() == 0)
                             {
                                 SEND request = new SEND();
 
-                                string rq = "<data>" + strtmp[StalaZmiennaPetlaPosition + 1 + (zzleft * 3)].ToString() + "</data>";
-                                rq += "<dok_dokumentID>" + dok_DoDokId + "</dok_dokumentID>";
-                                rq += "<dok_poz>" + PA_return + "</dok_poz>";
-                                rq += "<tran_name>" + TRAN_NAME + "</tran_name>";
+                                string update_inh = "<data>" + ProductINH[i + 1 + (NumberOfProducts * 3)] + "</data>";
+                                update_inh += "<dok_dokumentID>" + dok_DoDokId + "</dok_dokumentID>";
+                                update_inh += "<dok_poz>" + PA_return + "</dok_poz>";
+                                update_inh += "<tran_name>" + TRAN_NAME + "</tran_name>";
 
-                                request.SEND_AND_LOAD("ORDER_UPDATE", rq);
+                                request.SEND_AND_LOAD("ORDER_UPDATE", update_inh);
 
                             }
 
@@ -1020,14 +1015,14 @@ namespace LanveRen
 
                     string send_data = request_object.Response();
 
-                    strtmp = send_data.Split('|');
+                    string[] separator = send_data.Split('|');
 
                     // Prezentacja w komunikacie
-                    for (int j = 0; j < strtmp.Length; j++)
+                    for (int j = 0; j < separator.Length; j++)
                     {
-                        if (strtmp[j].Length > 0)
+                        if (separator[j].Length > 0)
                         {
-                            report = report + "-" + strtmp[j] + "\n";
+                            report = report + "-" + separator[j] + "\n";
                         }
 
                     }
