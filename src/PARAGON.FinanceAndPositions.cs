@@ -261,7 +261,7 @@ namespace LanveRen
         {
             double mr_Pozostalo = 0.0;
             double mr_Cena = 0.0;
-            double mr_Pozostalo_zmiennaisa = 0.0;
+            double ile_zabrano = 0.0;
             double wartosc = 0;
             double przypisaj = 0;
             double temp_qty = qty;
@@ -279,12 +279,12 @@ namespace LanveRen
                     // exactly, the next test overwrites this with the same number.
                     if (mr_Pozostalo - qty >= 0)
                     {
-                        mr_Pozostalo_zmiennaisa = qty;
+                        ile_zabrano = qty;
                     }
                     // Once qty drops to zero or below, the qty > 0 guard skips every later lot.
                     if (qty >= mr_Pozostalo)
                     {
-                        mr_Pozostalo_zmiennaisa = mr_Pozostalo;
+                        ile_zabrano = mr_Pozostalo;
                         qty = qty - mr_Pozostalo;
                     }
                     else
@@ -293,7 +293,7 @@ namespace LanveRen
                         // being costed.
                         qty = qty - mr_Pozostalo;
                     }
-                    wartosc += mr_Cena * mr_Pozostalo_zmiennaisa;
+                    wartosc += mr_Cena * ile_zabrano;
                 }
             }
             // Any other value of what returns 0.
@@ -337,19 +337,19 @@ namespace LanveRen
             double ob_CenaBrutto = (price * vatid / 100) + price;
             double ob_Rabat = znizka;
             double ob_WartMag = DOK_POZ_obCenaMag(qty, itemId,1);
-            double masusiededen = 0;
+            double ob_wartoscRabatu = 0;
             if (znizka > 0.0)
             {
                 // The discount is a percentage of the line net value. Example: 10% on 2 x 50 gives
                 // 10, so the net is 90, tax at 23% is 20.7, and the gross is 110.7.
-                masusiededen = ((znizka / 100) * (qty * price));
+                ob_wartoscRabatu = ((znizka / 100) * (qty * price));
             }
             else
             {
-                masusiededen = 0;
+                ob_wartoscRabatu = 0;
             }
 
-            double ob_WartNetto = (price * qty )-masusiededen;
+            double ob_WartNetto = (price * qty )-ob_wartoscRabatu;
             double ob_WartVat = ob_WartNetto * vatid / 100;
             double ob_WartBrutto = ob_WartNetto + ob_WartVat;
             int ob_VatId = vat;
@@ -524,7 +524,7 @@ namespace LanveRen
         {
             double mr_Cena = 0.0;
             double mr_Pozostalo = 0.0;
-            double mr_Pozostalo_zmiennaisa = 0.0;
+            double ile_zabrano = 0.0;
             dbase.SA("dok_MagRuch", "mr_MagId=" + WM + " and mr_Towid=" + itemid + " and mr_Pozostalo>0 order by mr_Data" + FIFO() + "");
             int magsubiektwyniki = dbase.GET_ROWS_COUNT();
             // The result set is kept here because DOK_MAG_RUCH_UPDATE runs its own queries on
@@ -540,16 +540,16 @@ namespace LanveRen
                 {
                     if (mr_Pozostalo - qty >= 0)
                     {
-                        mr_Pozostalo_zmiennaisa = qty;
+                        ile_zabrano = qty;
                     }
                     // A lot that is fully used is set to 0 remaining. Example: lots 3 and 5 with
                     // qty 4 give the first lot 0 remaining and 3 taken, then the second lot 1
                     // taken and 4 remaining.
                     if (qty >= mr_Pozostalo)
                     {
-                        mr_Pozostalo_zmiennaisa = mr_Pozostalo;
+                        ile_zabrano = mr_Pozostalo;
                         qty = qty - mr_Pozostalo;
-                        DOK_MAG_RUCH_UPDATE(mr_Cena, itemid, mr_Id, 0, mr_Pozostalo_zmiennaisa, DOKpozidentx);
+                        DOK_MAG_RUCH_UPDATE(mr_Cena, itemid, mr_Id, 0, ile_zabrano, DOKpozidentx);
                     }
                     else
                     {

@@ -229,9 +229,9 @@ namespace LanveRen
                                 double price1 = double.Parse(ProductINH[(i + 1) + NumberOfProducts * 2].ToString());
                                 int VATID = ITEM2VATID(itm_id);
 
-                                // Despite its name, gross holds the discount percentage from the
-                                // fifth block, the same value as popust above.
-                                double gross = double.Parse(ProductINH[(i + 1) + NumberOfProducts * 4].ToString());
+                                // The discount percentage from the fifth block, the same value as
+                                // popust above.
+                                double popust1 = double.Parse(ProductINH[(i + 1) + NumberOfProducts * 4].ToString());
 
                                 // ob_comment is a field, set for each line before DOK_POZYCJA is
                                 // called.
@@ -239,7 +239,7 @@ namespace LanveRen
 
                                 log("ZA - DOK_POZYCJA_PARAGON");
                                 // i is the zero-based position of the line on the document.
-                                int dok_id_poz = DOK_POZYCJA(i, dok_docid, itm_id, qty1, price1, VATID, gross);
+                                int dok_id_poz = DOK_POZYCJA(i, dok_docid, itm_id, qty1, price1, VATID, popust1);
 
                                 if (tw_Rodzaj(itm_id) == 1 || tw_Rodzaj(itm_id) == 8) //TOWAR, WYDATEK
                                 {
