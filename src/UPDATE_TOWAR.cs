@@ -298,8 +298,8 @@ namespace LanveRen
                     {
                         // Only the integer part before the decimal comma is used, so "3,0000"
                         // counts as 3. Rows that fail to parse are left out of the sum.
-                        string[] xxx = dbase.dax().Tables[0].Rows[x]["ob_Ilosc"].ToString().Split(',');
-                        ilosc_towaru_u_dostawcy_w_KD = ilosc_towaru_u_dostawcy_w_KD + int.Parse(xxx[0].ToString());
+                        string[] ilosc = dbase.dax().Tables[0].Rows[x]["ob_Ilosc"].ToString().Split(',');
+                        ilosc_towaru_u_dostawcy_w_KD = ilosc_towaru_u_dostawcy_w_KD + int.Parse(ilosc[0]);
                     }
                     catch
                     {
@@ -371,7 +371,7 @@ namespace LanveRen
         {
             // The value is not used; the query serves only to test whether the item row exists. A
             // missing item is switched off in the shop.
-            object xxx = dbase.SO("tw_SklepInternet", "tw__Towar", "tw_Id='" + itemId + "'");
+            dbase.SO("tw_SklepInternet", "tw__Towar", "tw_Id='" + itemId + "'");
 
             if (dbase.GET_ROWS_COUNT() > 0)
             {
@@ -652,30 +652,30 @@ namespace LanveRen
 
         public int tw_Rodzaj(int itemId)
         {
-            int ttww = 0;
+            int rodzaj = 0;
             try
             {
-                ttww = int.Parse(dbase.SO("tw_Rodzaj", "tw__Towar", "tw_ID='" + itemId.ToString() + "'").ToString());
+                rodzaj = int.Parse(dbase.SO("tw_Rodzaj", "tw__Towar", "tw_ID='" + itemId.ToString() + "'").ToString());
             }
             catch
             {
                 // If the kind cannot be read, 1 is returned.
-                ttww = 1; //szablon zostanie uzyty jako towar
+                rodzaj = 1; //szablon zostanie uzyty jako towar
             }
-            return ttww;
+            return rodzaj;
         }
 
         public void prepare_data()
         {
-            string[] xxx = dbase.SOA("tw_SklepInternet,tw_Nazwa,tw_Rodzaj", "tw__Towar", "tw_Id='" + itemId + "'");
+            string[] towar = dbase.SOA("tw_SklepInternet,tw_Nazwa,tw_Rodzaj", "tw__Towar", "tw_Id='" + itemId + "'");
             // The row may be gone, or the select failed, since UPDATE found it.
-            if (xxx[0] == "")
+            if (towar[0] == "")
             {
                 return;
             }
-            bool towar_aktywny = bool.Parse(xxx[0].ToString());
-            string itemName = xxx[1];
-            int tw_rodzaj = int.Parse(xxx[2].ToString());
+            bool towar_aktywny = bool.Parse(towar[0]);
+            string itemName = towar[1];
+            int tw_rodzaj = int.Parse(towar[2]);
 
             bool to_shop = LocalBaseInShop(itemId, towar_aktywny);
             itemId_not_for_shop = 0;
@@ -743,13 +743,13 @@ namespace LanveRen
                                     string znacznik = dbase.dax().Tables["dok__Dokument"].Rows[0]["dok_DoDokId"].ToString();
                                     if (znacznik != "")
                                     {
-                                        string[] fga = dbase.dax().Tables["dok__Dokument"].Rows[0]["dok_DoDokNrPelny"].ToString().Split(':');
-                                        send.SEND_AND_LOAD("TRAN_REALIZE", "<rand>" + fga[1] + "</rand><doknrpelny>" + dbase.dax().Tables["dok__Dokument"].Rows[0]["Dok_NrPelny"].ToString() + "</doknrpelny>");
-                                        dbase.update("dok__Dokument", "dok_DoDokNrPelny='" + EscapeSqlText(fga[1]) + "'", "dok_DoDokId='" + EscapeSqlText(znacznik) + "'");
-                                        MainForm.TheMainForm.show_baloon("zrealizowano_zamowienie", fga[1]);
+                                        string[] nr_pelny = dbase.dax().Tables["dok__Dokument"].Rows[0]["dok_DoDokNrPelny"].ToString().Split(':');
+                                        send.SEND_AND_LOAD("TRAN_REALIZE", "<rand>" + nr_pelny[1] + "</rand><doknrpelny>" + dbase.dax().Tables["dok__Dokument"].Rows[0]["Dok_NrPelny"].ToString() + "</doknrpelny>");
+                                        dbase.update("dok__Dokument", "dok_DoDokNrPelny='" + EscapeSqlText(nr_pelny[1]) + "'", "dok_DoDokId='" + EscapeSqlText(znacznik) + "'");
+                                        MainForm.TheMainForm.show_baloon("zrealizowano_zamowienie", nr_pelny[1]);
                                     }
                                 }
-                                catch (Exception eee)
+                                catch (Exception)
                                 {
                                 }
 
@@ -763,19 +763,19 @@ namespace LanveRen
                                     if (znacznik != "")
                                     {
                                         string id = dbase.dax().Tables["dok__Dokument"].Rows[0]["dok_Id"].ToString();
-                                        string[] fga = dbase.dax().Tables["dok__Dokument"].Rows[0]["dok_NrPelnyOryg"].ToString().Split(':');
-                                        string[] xxxy = dbase.dax().Tables["dok__Dokument"].Rows[0]["dok_Podtytul"].ToString().Split(':');
-                                        string asd = xxxy[1].ToString();
-                                        string asd2 = fga[1].ToString();
-                                        dbase.update("dok__Dokument", "dok_Podtytul='" + EscapeSqlText(asd) + "'", "dok_Id='" + EscapeSqlText(id) + "'");
+                                        string[] nr_pelny = dbase.dax().Tables["dok__Dokument"].Rows[0]["dok_NrPelnyOryg"].ToString().Split(':');
+                                        string[] podtytul = dbase.dax().Tables["dok__Dokument"].Rows[0]["dok_Podtytul"].ToString().Split(':');
+                                        string numer_paczki = podtytul[1];
+                                        string rand = nr_pelny[1];
+                                        dbase.update("dok__Dokument", "dok_Podtytul='" + EscapeSqlText(numer_paczki) + "'", "dok_Id='" + EscapeSqlText(id) + "'");
 
-                                        send.SEND_AND_LOAD("TRAN_SEND_SHIPP_NUMBER", "<rand>" + asd2 + "</rand><np>" + asd + "</np>");
+                                        send.SEND_AND_LOAD("TRAN_SEND_SHIPP_NUMBER", "<rand>" + rand + "</rand><np>" + numer_paczki + "</np>");
                                         // A reply starting with '|' means the shop already had a
                                         // parcel number; the text after it is shown.
                                         if (send.Response().IndexOf('|') == 0)
                                         {
-                                            string[] fgas = send.Response().Split('|');
-                                            MainForm.TheMainForm.show_baloon("wyslanojuz_idpaczki", fgas[1].ToString());
+                                            string[] odpowiedz = send.Response().Split('|');
+                                            MainForm.TheMainForm.show_baloon("wyslanojuz_idpaczki", odpowiedz[1]);
                                         }
                                         else if (send.Response() == "OK")
                                         {
@@ -783,7 +783,7 @@ namespace LanveRen
                                         }
                                     }
                                 }
-                                catch (Exception eee)
+                                catch (Exception)
                                 {
                                 }
                                 try
@@ -943,9 +943,9 @@ namespace LanveRen
                     if (update_towar_error > 0)
                     {
                         string data = null;
-                        for (int ssx = 0; ssx < error_while_update.Count; ssx++)
+                        for (int i = 0; i < error_while_update.Count; i++)
                         {
-                            data = data + error_while_update[ssx].ToString() + "|";
+                            data = data + error_while_update[i].ToString() + "|";
                         }
                         error_while_update.Clear();
                         // The collected step errors are joined with '|' and sent base64-encoded,
@@ -1032,14 +1032,14 @@ namespace LanveRen
                             }
                             LogNow("UPDATE_8");
                         }
-                        catch (Exception eee)
+                        catch (Exception)
                         {
                             dbase.delete("ElreLor_pic", "Pic_Id='" + itemId.ToString() + "'");
                         }
                     }
                 }
             }
-            catch (Exception eee)
+            catch (Exception)
             {
             }
         }
@@ -1145,7 +1145,7 @@ namespace LanveRen
                     dbase.insert("ElreLor_Pic", "Pic_Id,crc", "'" + itemId + "','" + crc + "'");
 
                 }
-                catch (Exception eee)
+                catch (Exception)
                 {
                     MainForm.TheMainForm.baloon_flag = "error";
                     MainForm.TheMainForm.show_baloon("", "Wystąpił błąd zapisu zdjęcia na dysku komputera\nSprawdź czy program LanveRen\njest uruchomiony z uprawnieniami administratora");
@@ -1195,25 +1195,25 @@ namespace LanveRen
 
         public void upload_data(string komenda, string data)
         {
-            string[] nfo1 = data.Split('|');
+            string[] rekordy = data.Split('|');
             // The data ends with '|', so the count is the number of pieces minus one. "5^A|7^B|"
             // gives 2 records, and the string "null" gives 0.
-            string x = "<num>" + (nfo1.Length - 1) + "</num>";
-            for (int ssx = 0; ssx < (nfo1.Length - 1); ssx++)
+            string x = "<num>" + (rekordy.Length - 1) + "</num>";
+            for (int i = 0; i < (rekordy.Length - 1); i++)
             {
-                string[] nfo = nfo1[ssx].Split('^');
-                for (int xx = 0; xx < nfo.Length; xx++)
+                string[] pola = rekordy[i].Split('^');
+                for (int j = 0; j < pola.Length; j++)
                 {
                     switch (komenda)
                     {
                         case "UPDATE_6":
                             // Feature names are base64-encoded; other commands send the pieces as
                             // they are.
-                            x = x + "<data_" + ssx + "_" + xx + ">" + convert.base64Encode(nfo[xx]) + "</data_" + ssx + "_" + xx + ">";
+                            x = x + "<data_" + i + "_" + j + ">" + convert.base64Encode(pola[j]) + "</data_" + i + "_" + j + ">";
                             break;
 
                         default:
-                            x = x + "<data_" + ssx + "_" + xx + ">" + nfo[xx] + "</data_" + ssx + "_" + xx + ">";
+                            x = x + "<data_" + i + "_" + j + ">" + pola[j] + "</data_" + i + "_" + j + ">";
                             break;
                     }
                 }
@@ -1231,7 +1231,7 @@ namespace LanveRen
                 dbase.EXECUTE_SELECT("select * from sl_KrajPochodzenia where krp_Id=" + id.ToString() + "", "sl_KrajPochodzenia");
                 result = dbase.dax().Tables[0].Rows[0]["krp_Nazwa"].ToString();
             }
-            catch (Exception eee)
+            catch (Exception)
             {
             }
             return result;
@@ -1324,17 +1324,17 @@ namespace LanveRen
                                                 clientinternet.Close();
                                             }
                                         }
-                                        catch (Exception eee)
+                                        catch (Exception e)
                                         {
                                             LOG log = new LOG();
-                                            log.ftp_log(eee.ToString());
+                                            log.ftp_log(e.ToString());
                                             ftp_upload_failed = true;
                                         }
                                     }
-                                    catch (Exception eee)
+                                    catch (Exception e)
                                     {
                                         LOG log = new LOG();
-                                        log.ftp_log(eee.ToString());
+                                        log.ftp_log(e.ToString());
                                         ftp_upload_failed = true;
                                     }
                                 }
@@ -1495,21 +1495,21 @@ namespace LanveRen
             dbase.SB("pw_Dane", "pwd_IdObiektu=" + itemId + " and pwd_TypObiektu='-14' order by pwd_Id asc");
             typObiektu = dbase.day().Tables["pw_Dane"].Rows[0]["pwd_TypObiektu"].ToString();
             /*pwd_Data01, pwd_Data02 ... pwd_Data10*/
-            string xs = null;
+            string nr_data = null;
             // Column suffixes are two digits, 01 to 09, then 10, matching pwd_Data01 to
             // pwd_Data10.
             for (int x = 1; x <= 10; x++)
             {
                 if (x == 10)
                 {
-                    xs = "10";
+                    nr_data = "10";
                 }
                 else
                 {
-                    xs = "0" + x.ToString();
+                    nr_data = "0" + x.ToString();
                 }
 
-                string pwd_Data = dbase.day().Tables["pw_Dane"].Rows[0]["pwd_Data" + xs.ToString()].ToString();
+                string pwd_Data = dbase.day().Tables["pw_Dane"].Rows[0]["pwd_Data" + nr_data].ToString();
                 // Empty values are skipped, so positions shift. A value's tw_PoleN number depends
                 // on how many non-empty values come before it.
                 if (pwd_Data.Length > 0)
@@ -1519,19 +1519,19 @@ namespace LanveRen
             }
 
             /*pwd_Liczba1, pwd_Liczba2 ... pwd_Liczba10*/
-            string xk = null;
+            string nr_liczba = null;
             for (int x = 1; x <= 10; x++)
             {
                 if (x == 10)
                 {
-                    xk = "10";
+                    nr_liczba = "10";
                 }
                 else
                 {
-                    xk = "0" + x.ToString();
+                    nr_liczba = "0" + x.ToString();
                 }
 
-                string pwd = dbase.day().Tables["pw_Dane"].Rows[0]["pwd_Liczba" + xk.ToString()].ToString();
+                string pwd = dbase.day().Tables["pw_Dane"].Rows[0]["pwd_Liczba" + nr_liczba].ToString();
                 if (pwd.Length > 0)
                 {
                     pole_roz_value.Add(pwd);
@@ -1539,19 +1539,19 @@ namespace LanveRen
             }
 
             /*pwd_Tekst1, pwd_Tekst2 ... pwd_Tekst10*/
-            string xt = null;
+            string nr_tekst = null;
             for (int x = 1; x <= 10; x++)
             {
                 if (x == 10)
                 {
-                    xt = "10";
+                    nr_tekst = "10";
                 }
                 else
                 {
-                    xt = "0" + x.ToString();
+                    nr_tekst = "0" + x.ToString();
                 }
 
-                string pwd = dbase.day().Tables["pw_Dane"].Rows[0]["pwd_Tekst" + xt.ToString()].ToString();
+                string pwd = dbase.day().Tables["pw_Dane"].Rows[0]["pwd_Tekst" + nr_tekst].ToString();
                 if (pwd.Length > 0)
                 {
                     pole_roz_value.Add(pwd);
@@ -1559,19 +1559,19 @@ namespace LanveRen
             }
 
             /*pwd_Kwota1, pwd_Kwota2 ... pwd_Kwota10*/
-            string xr = null;
+            string nr_kwota = null;
             for (int x = 1; x <= 10; x++)
             {
                 if (x == 10)
                 {
-                    xr = "10";
+                    nr_kwota = "10";
                 }
                 else
                 {
-                    xr = "0" + x.ToString();
+                    nr_kwota = "0" + x.ToString();
                 }
 
-                string pwd = dbase.day().Tables["pw_Dane"].Rows[0]["pwd_Kwota" + xr.ToString()].ToString();
+                string pwd = dbase.day().Tables["pw_Dane"].Rows[0]["pwd_Kwota" + nr_kwota].ToString();
                 if (pwd.Length > 0)
                 {
                     pole_roz_value.Add(pwd);
@@ -1582,25 +1582,25 @@ namespace LanveRen
 
             try
             {
-                string xu = null;
+                string nr_fk = null;
 
                 for (int x = 1; x <= 10; x++)
                 {
                     if (x == 10)
                     {
-                        xu = "10";
+                        nr_fk = "10";
                     }
                     else
                     {
-                        xu = "0" + x.ToString();
+                        nr_fk = "0" + x.ToString();
                     }
 
-                    string pwd = dbase.day().Tables["pw_Dane"].Rows[0]["pwd_Fk" + xu.ToString()].ToString();
+                    string pwd = dbase.day().Tables["pw_Dane"].Rows[0]["pwd_Fk" + nr_fk].ToString();
 
                     if (pwd.Length > 0)
                     {
                         /*Na poczatek pobierz na podstawie typObiektu wraz z pwd_Fk[xu] oraz pwp_Select rekord pwp_Select*/
-                        string pwdFK = "pwd_Fk" + xu.ToString();
+                        string pwdFK = "pwd_Fk" + nr_fk;
                         dbase.SC("pw_Pole", "pwp_TypObiektu='-14' and (pwp_Typ='5' or pwp_Typ='6') and pwp_Pole='" + pwdFK + "'");
                         int rowsSL = dbase.GET_ROWS_COUNT();
                         if (rowsSL > 0)
@@ -1629,8 +1629,8 @@ namespace LanveRen
                                             {
                                                 try
                                                 {
-                                                    string[] xpo = osob.Split(',');
-                                                    field1 = xpo[0];
+                                                    string[] czesci = osob.Split(',');
+                                                    field1 = czesci[0];
                                                 }
                                                 catch
                                                 {
@@ -1663,15 +1663,15 @@ namespace LanveRen
                                 sel = dbase.SDD().Tables[sel_from].Rows[0][field2].ToString();
                                 dbase.SD_CLEAR();
                             }
-                            catch (Exception eee)
+                            catch (Exception)
                             {
                                 step = null;
                                 string[] osobno = pwp_Select.Split(' ');
                                 // In the fallback the fourth space-separated word is taken as the
                                 // table name, and its Id and name columns are looked up in
                                 // information_schema.
-                                string ass = osobno[3].ToString();
-                                string column_name = ColumnNameDetect(ass);
+                                string tabela = osobno[3];
+                                string column_name = ColumnNameDetect(tabela);
                                 string[] ss = column_name.Split('|');
                                 try
                                 {
@@ -1691,16 +1691,16 @@ namespace LanveRen
                     }
                 }
             }
-            catch (Exception eee)
+            catch (Exception)
             {
             }
 
             dbase.day_clear();
 
             // Extra custom fields are numbered after the named product parameters. With upd7 on
-            // and 3 non-empty twp_Nazwa names, xa becomes 4, so the first extra value is sent as
-            // tw_Pole4. With upd7 off, numbering starts at tw_Pole1.
-            int xa = 0; // zacznij od jednego , bo parametr ulegnie zwiekszeniu
+            // and 3 non-empty twp_Nazwa names, nr_pola becomes 4, so the first extra value is sent
+            // as tw_Pole4. With upd7 off, numbering starts at tw_Pole1.
+            int nr_pola = 0; // zacznij od jednego , bo parametr ulegnie zwiekszeniu
             if(upd7)
             {
                 dbase.SB("tw_Parametr", "twp_Id=1");
@@ -1709,19 +1709,19 @@ namespace LanveRen
                     string twp_Wartosc = dbase.day().Tables["tw_Parametr"].Rows[0]["twp_Nazwa" + x].ToString();
                     if (twp_Wartosc.Length > 0)
                     {
-                        xa++;
+                        nr_pola++;
                     }
                 }
             }
-            xa++;
+            nr_pola++;
             dbase.day_clear();
             string nfo2 = null;
             try
             {
-                foreach (object xxvv in pole_roz_value)
+                foreach (object wartosc in pole_roz_value)
                 {
-                    nfo2 = nfo2 + "<tw_Pole" + xa + ">" + convert.base64Encode(convert.replacer(xxvv.ToString())) + "</tw_Pole" + xa + ">";
-                    xa++;
+                    nfo2 = nfo2 + "<tw_Pole" + nr_pola + ">" + convert.base64Encode(convert.replacer(wartosc.ToString())) + "</tw_Pole" + nr_pola + ">";
+                    nr_pola++;
                 }
             }
             catch { }
@@ -1729,12 +1729,12 @@ namespace LanveRen
             return nfo2;
         }
 
-        public void COMM(int asd)
+        public void COMM(int tryb)
         {
             // The escape flag is reset so that a resumed loop is not stopped again at once.
             MainForm.TheMainForm.ESCAPE_CLICKED = false;
             COMMX cx = new COMMX();
-            switch (asd)
+            switch (tryb)
             {
                 case 0:
                     if (cx.display_C_OK("Czy napewno chcesz przerwać aktualizację ?") == true)
@@ -1758,10 +1758,10 @@ namespace LanveRen
         {
             dbase.SA("tw_Parametr", "twp_Id='1'");
             string nfo = null;
-            string[] xxx = new string[] { "twp_Nazwa1", "twp_Nazwa2", "twp_Nazwa3", "twp_Nazwa4", "twp_Nazwa5", "twp_Nazwa6", "twp_Nazwa7", "twp_Nazwa8" };
-            for (int x = 0; x < xxx.Length; x++)
+            string[] kolumny = new string[] { "twp_Nazwa1", "twp_Nazwa2", "twp_Nazwa3", "twp_Nazwa4", "twp_Nazwa5", "twp_Nazwa6", "twp_Nazwa7", "twp_Nazwa8" };
+            for (int x = 0; x < kolumny.Length; x++)
             {
-                nfo = nfo + "<" + xxx[x] + ">" + dbase.dax().Tables["tw_Parametr"].Rows[0][xxx[x]].ToString() + "</" + xxx[x] + ">";
+                nfo = nfo + "<" + kolumny[x] + ">" + dbase.dax().Tables["tw_Parametr"].Rows[0][kolumny[x]].ToString() + "</" + kolumny[x] + ">";
             }
             Send("UPDATE_CECHA", convert.replacer(nfo));
         }
@@ -1889,26 +1889,26 @@ namespace LanveRen
                         string magId = magnames[x].ToString();
                         magazyny = "dok__Dokument.dok_Typ = 21 or dok__Dokument.dok_Typ = 2";
                         dbase.EXECUTE_SELECT("SELECT sum(ob_Ilosc) FROM dok__Dokument INNER JOIN dok_Pozycja ON dok_Pozycja.ob_DokHanId = dok__Dokument.dok_Id INNER JOIN tw__Towar ON dok_Pozycja.ob_TowId = tw__Towar.tw_Id where (" + magazyny + ") and ob_MagId=" + magId + " and tw_Id=" + itemId, "sum(ob_Ilosc)");
-                        int magrw = dbase.GET_ROWS_COUNT();
-                        if (magrw > 0)
+                        int wiersze_przyjec = dbase.GET_ROWS_COUNT();
+                        if (wiersze_przyjec > 0)
                         {
-                            string[] magrwx = dbase.dax().Tables[0].Rows[0][0].ToString().Split(',');
+                            string[] suma_przyjec = dbase.dax().Tables[0].Rows[0][0].ToString().Split(',');
                             // Per warehouse, "sold" is the quantity received on document types 21
                             // and 2 minus the quantity on type 14. The results are shown in the
                             // status text.
-                            avl_swiezo = int.Parse(magrwx[0]);
+                            avl_swiezo = int.Parse(suma_przyjec[0]);
 
                             //pobieranie rozchodow
                             try
                             {
                                 magazyny = "dok__Dokument.dok_Typ = 14";
                                 dbase.EXECUTE_SELECT("SELECT sum(ob_Ilosc) FROM dok__Dokument INNER JOIN dok_Pozycja ON dok_Pozycja.ob_DokHanId = dok__Dokument.dok_Id INNER JOIN tw__Towar ON dok_Pozycja.ob_TowId = tw__Towar.tw_Id where (" + magazyny + ") and ob_MagId=" + magId + " and tw_Id=" + itemId, "sum(ob_Ilosc)");
-                                int magrp = dbase.GET_ROWS_COUNT();
+                                int wiersze_rozchodow = dbase.GET_ROWS_COUNT();
 
-                                if (magrp > 0)
+                                if (wiersze_rozchodow > 0)
                                 {
-                                    string[] magrpx = dbase.dax().Tables[0].Rows[0][0].ToString().Split(',');
-                                    avl_swiezo = avl_swiezo - int.Parse(magrpx[0]);
+                                    string[] suma_rozchodow = dbase.dax().Tables[0].Rows[0][0].ToString().Split(',');
+                                    avl_swiezo = avl_swiezo - int.Parse(suma_rozchodow[0]);
                                 }
                             }
                             catch
@@ -2033,7 +2033,7 @@ namespace LanveRen
 
                     try
                     {
-                        string[] dbo = dbase.SOA_INNER_JOIN("tw_Id,tw_Nazwa,tw_SklepInternet", "Tw__Towar", "tw_Id>" + tw_upd_start + " and " + INI_domyslna_cena_nazwa + ">=" + AKT_MIN_PRICE + " order by tw__Towar.tw_Id", pos, "INNER JOIN tw_Cena on tw__Towar.tw_Id=tw_Cena.tc_IdTowar");
+                        string[] towar = dbase.SOA_INNER_JOIN("tw_Id,tw_Nazwa,tw_SklepInternet", "Tw__Towar", "tw_Id>" + tw_upd_start + " and " + INI_domyslna_cena_nazwa + ">=" + AKT_MIN_PRICE + " order by tw__Towar.tw_Id", pos, "INNER JOIN tw_Cena on tw__Towar.tw_Id=tw_Cena.tc_IdTowar");
                         double UPD_all_time_size = 0;
                         int total = 0;
                         try
@@ -2085,7 +2085,7 @@ namespace LanveRen
                         string upd_to_end = t.Hours.ToString("00") + ":" + t.Minutes.ToString("00") + ":" + t.Seconds.ToString("00");
 
                         UPD_to_end_time = "\nDo końca aktualizacji " + upd_to_end + "\nWykonano " + procentx + " %";
-                        if (bool.Parse(dbo[2].ToString()) == true)
+                        if (bool.Parse(towar[2]) == true)
                         {
                             tw_SklepInternet = "Tak";
                         }
@@ -2094,10 +2094,10 @@ namespace LanveRen
                             tw_SklepInternet = "Nie";
                         }
                         //spróbuj najpierw wydobyc nazwe przed aktualizacja
-                        string itemName = get_update_name(int.Parse(dbo[0]));
-                        MainForm.TheMainForm.show_baloon("akt", "\n" + dbo[1].ToString() + "\n" + checked(int.Parse(pos.ToString()) + 1).ToString() + " z " + akt_line_rows_count.ToString() + UPD_to_end_time);
+                        string itemName = get_update_name(int.Parse(towar[0]));
+                        MainForm.TheMainForm.show_baloon("akt", "\n" + towar[1] + "\n" + checked(int.Parse(pos.ToString()) + 1).ToString() + " z " + akt_line_rows_count.ToString() + UPD_to_end_time);
                         UPD_all_time = double.Parse(Math.Floor(ts.TotalSeconds).ToString());
-                        int itemId = int.Parse(dbo[0]);
+                        int itemId = int.Parse(towar[0]);
                         current_akt_ID = itemId;
                         UPDATE(itemId);
                         string arrIMG_OK_ERROR = null;
@@ -2166,7 +2166,7 @@ namespace LanveRen
                             }
                         }
                     }
-                    catch (System.StackOverflowException xxx)
+                    catch (System.StackOverflowException)
                     {
                         MainForm.TheMainForm.baloon_flag = "error";
                         MainForm.TheMainForm.show_baloon("akt", " - Wystąpił błąd \nWznawianie za 10 sekund");                
@@ -2279,13 +2279,13 @@ namespace LanveRen
                     temp = "_Nazwa";
                     break;
             }
-            string dbo = "select column_name from information_schema.columns where (column_name like '%_Id%' or column_name like '%" + temp + "%' ) and table_name ='" + EscapeSqlText(table_name) + "'";
-            dbase.EXECUTE_SELECT(dbo, "information_schema.columns");
+            string zapytanie = "select column_name from information_schema.columns where (column_name like '%_Id%' or column_name like '%" + temp + "%' ) and table_name ='" + EscapeSqlText(table_name) + "'";
+            dbase.EXECUTE_SELECT(zapytanie, "information_schema.columns");
             // The lookup needs at least two matching columns; the first is used as the key and the
             // second as the display column.
-            string dbo1 = dbase.dax().Tables["information_schema.columns"].Rows[0][0].ToString();
-            string dbo11 = dbase.dax().Tables["information_schema.columns"].Rows[1][0].ToString();
-            return dbo1 + "|" + dbo11;
+            string kolumna_id = dbase.dax().Tables["information_schema.columns"].Rows[0][0].ToString();
+            string kolumna_nazwy = dbase.dax().Tables["information_schema.columns"].Rows[1][0].ToString();
+            return kolumna_id + "|" + kolumna_nazwy;
         }
 
         public void storage()
