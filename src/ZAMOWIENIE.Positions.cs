@@ -20,14 +20,14 @@ namespace LanveRen
             // The id is taken before anything is written. It is returned even when the insert
             // fails or only a preview is shown, and NID_UPDATE is called only on the insert path.
             int nowy_id_zasobu = NID("dok_Pozycja");
-            // Always 1. By its place in the values list it fills ob_Znak, not ob_DokHanLp.
-            int ob_dokhanlp = 1;
+            // Always 1.
+            int ob_Znak = 1;
             int towid = itemId;
             int towrodzaj = tw_Rodzaj(itemId);
             // Both line positions are liczba_porzadkowa + 1, so a caller passing 0 for the first
             // item gets position 1 in both columns.
-            int ob_2 = liczba_porzadkowa + 1;
-            int ob_3 = liczba_porzadkowa + 1;
+            int ob_DokHanLp = liczba_porzadkowa + 1;
+            int ob_DokMagLp = liczba_porzadkowa + 1;
             // The same quantity fills both ob_Ilosc and ob_IloscMag, so no unit conversion is
             // applied between them.
             double ob_ilosc = qty;
@@ -74,16 +74,15 @@ namespace LanveRen
             }
             double wartoscN = price * qty - ob_wartoscRabatu;
             double wartoscV = (wartoscN * ob_vat_proc_tow) / 100;
-            double ob_3_wartoscV = (wartoscN * ob_vat_proc_tow) / 100;
-            // wartoscB is net plus VAT. ob_3_wartoscV is the VAT value that is written, into
-            // ob_WartVat.
-            double wartoscB = wartoscN + ob_3_wartoscV;
-            int ob_3_VATID = vat;
+            double ob_WartVat = (wartoscN * ob_vat_proc_tow) / 100;
+            // wartoscB is net plus VAT. ob_WartVat is the VAT value that is written.
+            double wartoscB = wartoscN + ob_WartVat;
+            int ob_VatId = vat;
             // The VAT id and the percentage go to ob_VatId and ob_VatProc. Only the percentage
             // passes through CAST.
-            int ob_3_VATbyt = ob_vat_proc_tow;
+            int ob_VatProc = ob_vat_proc_tow;
             // WM fills ob_MagId on every line this method writes.
-            int ob_3_MAGID = WM;
+            int ob_MagId = WM;
             string insert_ob, valuess;
             // This value is put between quotes in the values list, so ob_NumerSeryjny receives the
             // text "(null)", not SQL NULL.
@@ -108,14 +107,12 @@ namespace LanveRen
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         // Values are matched to insert_ob only by position, so a column added or
                         // moved in one string must move the same way in the other. By position,
-                        // ob_dokhanlp fills ob_Znak, ob_2 and ob_3 fill ob_DokHanLp and
-                        // ob_DokMagLp, and wartoscRabatu fills ob_WartMag. This list has 25
-                        // entries for 25 columns.
+                        // wartoscRabatu fills ob_WartMag. This list has 25 entries for 25 columns.
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
@@ -123,10 +120,10 @@ namespace LanveRen
                         // for ob_KategoriaId.
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.24":
@@ -134,19 +131,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.25":
@@ -154,19 +151,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.26":
@@ -174,19 +171,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.27":
@@ -194,19 +191,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.28":
@@ -214,19 +211,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.29":
@@ -234,19 +231,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.30":
@@ -254,19 +251,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.31":
@@ -274,19 +271,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.32":
@@ -294,19 +291,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.33":
@@ -314,19 +311,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.34":
@@ -334,19 +331,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.35":
@@ -354,19 +351,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 case "1.36":
@@ -374,19 +371,19 @@ namespace LanveRen
                     {
                         insert_ob = "ob_Opis,ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_opis + "','-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_KategoriaId,ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'-1','" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
                 // Unlisted versions get neither ob_KategoriaId nor ob_Opis. Both branches below
@@ -398,19 +395,19 @@ namespace LanveRen
                         // ob_Kod.
                         insert_ob = "ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     else
                     {
                         insert_ob = "ob_NumerSeryjny,ob_Id,ob_Znak,ob_DokHanId,ob_TowId,ob_TowRodzaj,ob_DokHanLp,ob_DokMagLp,ob_Ilosc,ob_IloscMag,ob_jm,ob_CenaMag,ob_CenaWaluta,ob_CenaNetto,ob_CenaBrutto,ob_Rabat,ob_WartMag,ob_WartNetto,ob_WartVat,ob_WartBrutto,ob_VatId,ob_VatProc,ob_MagId";
                         valuess =
-                        "'" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_dokhanlp + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_2 + "," + ob_3 + "," +
+                        "'" + ob_Kod + "'," + nowy_id_zasobu + "," + ob_Znak + "," + ob_DokHanId + "," + towid + "," + towrodzaj + "," + ob_DokHanLp + "," + ob_DokMagLp + "," +
                         CAST(ob_ilosc) + "," + CAST(ilosc) + ",'" + jednostkaMiary + "'," + CAST(magazynowa_sredni_weg) + "," + CAST(cenaWaluta) + "," + CAST(cenaN) + "," +
-                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_3_wartoscV) + "," + CAST(wartoscB) + "," + ob_3_VATID + "," +
-                        CAST(ob_3_VATbyt) + "," + ob_3_MAGID;
+                        CAST(cenaB) + "," + CAST(rabat) + "," + CAST(wartoscRabatu) + "," + CAST(wartoscN) + "," + CAST(ob_WartVat) + "," + CAST(wartoscB) + "," + ob_VatId + "," +
+                        CAST(ob_VatProc) + "," + ob_MagId;
                     }
                     break;
             }
