@@ -118,7 +118,6 @@ namespace LanveRen
 			 ss.CONNECT_TO_ELRELOR();
 			 ss.UPDATE_REPORT("Wykryto wymuszenie aktualizacji");
 			 ss.RESET();
-			 CONVERT cc = new CONVERT();
 			 Aktualizacja ut = new Aktualizacja("Aktualizacja na żądanie",1);
 			ut.ShowDialog();
 		}

@@ -9,10 +9,6 @@ namespace LanveRen
 	public class SEND
 	{
 		public string getResponse = null;
-		private System.IO.Stream newStream;
-		private System.IO.Stream m_oldStream;
-		private byte[] m_bufferIn;
-		private int m_readSize;
 		private static string host_link = null;
 
 		public void READ_SETUP()
@@ -87,13 +83,11 @@ namespace LanveRen
 		private void SENDX(string data_to_send)
 		{
 			UTF8Encoding encoding = new UTF8Encoding();
-			string zedata = System.DateTime.Now.ToShortTimeString();						
-			byte[] bufferIn = encoding.GetBytes(zedata);
+			string czas = System.DateTime.Now.ToShortTimeString();						
+			byte[] bufferIn = encoding.GetBytes(czas);
 			try
 			{
-				string strPostData = data_to_send;
-				
-				HttpWebRequest myRequest = (HttpWebRequest)WebRequest.Create(strPostData);
+				HttpWebRequest myRequest = (HttpWebRequest)WebRequest.Create(data_to_send);
 
                 myRequest.KeepAlive = false;
 
@@ -113,10 +107,7 @@ namespace LanveRen
 				using (HttpWebResponse myResponse = (HttpWebResponse)myRequest.GetResponse())
 				using (StreamReader myStreamReader = new StreamReader(myResponse.GetResponseStream(),Encoding.GetEncoding("ISO-8859-2")))
 				{
-				String strMessage = myStreamReader.ReadToEnd();
-				this.getResponse = strMessage.ToString();
-
-				strMessage = "";
+				this.getResponse = myStreamReader.ReadToEnd();
 				}
 			}
 			catch (System.Net.WebException e)
