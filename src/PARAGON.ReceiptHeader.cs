@@ -45,8 +45,8 @@ namespace LanveRen {
 				case (int)dok.zamowienie_brutto:
 					doc_KontrId = 0;
 					doc_Podtyp = 0;
-					// The cash amount is the gross total of goods plus services. Line 91 reads it,
-					// so that line must stay after this switch.
+					// The cash amount is the gross total of goods plus services. dok_KwGotowka
+					// reads it, so that line must stay after this switch.
 					doc_DoRozliczenia = dok_WartTwBrutto + dok_WartUsBrutto;
 					break;
 
